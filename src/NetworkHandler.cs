@@ -459,6 +459,17 @@ public class NetworkHandler : MonoBehaviour
     }
     public virtual void VerifyInAppPurchaseRequest(UnityScript.Lang.Array transaction)
     {
+        if (Constants.DEBUG)
+            Debug.Log("Network- VerifyInAppPurchaseRequest");
+        System.String url = RuntimeServices.op_Addition(Constants.BASE_URL, "/state");
+        json paramJson = json._object();
+        paramJson._set("method", json._string("verifyInAppPurchase"));
+        paramJson._set("deviceId", json._string(deviceId));
+        paramJson._set("gameType", Utility.GetGameType());
+        paramJson._set("inAppIdentifier", json._string((System.String)transaction[0]));
+        paramJson._set("transactionId", json._string((System.String)transaction[1]));
+        paramJson._set("receipt", json._string((System.String)transaction[2]));
+        StartCoroutine(FetchVerifyInAppRoutine(url, paramJson.stringify()));
     }
     public virtual IEnumerator FetchVerifyInAppRoutine(System.String url, System.String param)
     {
