@@ -75,6 +75,11 @@ sealed class GameSession : IDisposable
 		return Engine.Objects().First(o => o.name == name).GetComponent<T>();
 	}
 
+	public static T Script<T>() where T : Component
+	{
+		return (T)UnityEngine.Object.FindObjectOfType(typeof(T));
+	}
+
 	public static void Post(string name, object data = null)
 	{
 		NotificationCenter.DefaultCenter().PostNotification(null, name, data);
@@ -85,12 +90,15 @@ sealed class GameSession : IDisposable
 		return Directory.CreateTempSubdirectory("coin-pusher-").FullName;
 	}
 
-	// A copy of the server stand-in's data with one file changed.
-	public static string ServerData(string file, Action<JsonNode> edit)
+	// A copy of the server stand-in's data with one file changed, or one more file of such a copy.
+	public static string ServerData(string file, Action<JsonNode> edit, string folder = null)
 	{
-		string folder = NewFolder();
-		foreach (string path in Directory.GetFiles(GameServer.DefaultDataFolder))
-			File.Copy(path, Path.Combine(folder, Path.GetFileName(path)));
+		if (folder == null)
+		{
+			folder = NewFolder();
+			foreach (string path in Directory.GetFiles(GameServer.DefaultDataFolder))
+				File.Copy(path, Path.Combine(folder, Path.GetFileName(path)));
+		}
 		JsonNode data = JsonNode.Parse(File.ReadAllText(Path.Combine(folder, file)));
 		edit(data);
 		File.WriteAllText(Path.Combine(folder, file), data.ToJsonString());

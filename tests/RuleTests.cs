@@ -134,7 +134,7 @@ public class RuleTests
 		Assert.Single(Regex.Matches(game.Output, @"Apsalar\.SendEvent\(Level Up 1-5, Level Number, 2\)"));
 		Assert.Equal("level : 2", GameSession.Find<UILabel>("Level").text);
 		Assert.Equal("30/65", GameSession.Find<UILabel>("XP").text);
-		Assert.Equal("levelUpSound", GameSession.Find<AudioSource>("SoundController").clip.name);
+		Assert.Equal("levelUpSound", GameSession.Script<SoundController>().audio.clip.name);
 		Assert.Contains("label LevelUp/LevelText: level 2", game.Run("show"));
 	}
 
