@@ -36,11 +36,7 @@ public class Metadata
 
 	public virtual void SetPrizeItems(Array items)
 	{
-		prizeItems = new Hashtable();
-		foreach (PrizeItem item in items)
-		{
-			prizeItems[item.GetUniqueId()] = item;
-		}
+		prizeItems = ByKey(items, item => ((PrizeItem)item).GetUniqueId());
 	}
 
 	public virtual Hashtable GetTableItems()
@@ -50,11 +46,7 @@ public class Metadata
 
 	public virtual void SetTableItems(Array items)
 	{
-		tableItems = new Hashtable();
-		foreach (TableItem item in items)
-		{
-			tableItems[item.GetUniqueId()] = item;
-		}
+		tableItems = ByKey(items, item => ((TableItem)item).GetUniqueId());
 	}
 
 	public virtual Hashtable GetSpecialCoinItems()
@@ -64,11 +56,7 @@ public class Metadata
 
 	public virtual void SetSpecialCoinItems(Array items)
 	{
-		specialCoinItems = new Hashtable();
-		foreach (SpecialCoinItem item in items)
-		{
-			specialCoinItems[item.GetUniqueId()] = item;
-		}
+		specialCoinItems = ByKey(items, item => ((SpecialCoinItem)item).GetUniqueId());
 	}
 
 	public virtual Hashtable GetLevels()
@@ -78,11 +66,7 @@ public class Metadata
 
 	public virtual void SetLevels(Array levels)
 	{
-		this.levels = new Hashtable();
-		foreach (Level level in levels)
-		{
-			AddNewLevel(level);
-		}
+		this.levels = ByKey(levels, level => ((Level)level).GetLevelNo());
 	}
 
 	public virtual void AddNewLevel(Level level)
@@ -107,11 +91,7 @@ public class Metadata
 
 	public virtual void SetDailyChallenges(Array challenges)
 	{
-		dailyChallenges = new Hashtable();
-		foreach (DailyChallenge challenge in challenges)
-		{
-			AddDailyChallenge(challenge);
-		}
+		dailyChallenges = ByKey(challenges, challenge => ((DailyChallenge)challenge).GetChallengeDate());
 	}
 
 	public virtual void AddDailyChallenge(DailyChallenge dailyChallenge)
@@ -126,10 +106,19 @@ public class Metadata
 
 	public virtual void SetDailyChallengeTasks(Array tasks)
 	{
-		dailyChallengeTasks = new Hashtable();
-		foreach (DailyChallengeTask task in tasks)
+		dailyChallengeTasks = ByKey(tasks, task => ((DailyChallengeTask)task).GetTaskId());
+	}
+
+	/// <summary>
+	/// A table of the items by their key; of two with the same key the later one stays.
+	/// </summary>
+	private static Hashtable ByKey(Array items, Func<object, object> key)
+	{
+		Hashtable table = new Hashtable();
+		foreach (object item in items)
 		{
-			dailyChallengeTasks[task.GetTaskId()] = task;
+			table[key(item)] = item;
 		}
+		return table;
 	}
 }
