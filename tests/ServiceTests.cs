@@ -30,7 +30,7 @@ public class ServiceTests
 	{
 		using GameSession game = new GameSession();
 		NetworkHandler network = GameSession.Script<NetworkHandler>();
-		network.StartCoroutine(network.GetServerTime(Constants.BASE_URL + "/state", "{\"method\":\"getConfigs\",\"gameType\":\"coindozer\"}"));
+		network.StartCoroutine(network.GetServerTime(Constants.BASE_URL + "/state", "{\"method\":\"getConfigs\"}"));
 		game.Run("wait 0.1");
 		Assert.Equal(1, PlayerPrefs.GetInt(Constants.IS_SERVER_TIME));
 		Assert.Matches(@"^\d{10}$", PlayerPrefs.GetString(Constants.SERVER_TIME));
