@@ -37,6 +37,8 @@ public sealed class GameHost : IDisposable
 
 	public void Launch()
 	{
+		CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
+		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 		Debug.sink = line => write("log: " + line);
 		Application.persistentDataPath = Path.GetFullPath(options.dataFolder);
 		switch (options.device)

@@ -6,14 +6,11 @@
 //   --store STATE       ready (default) or not-ready: whether the device's store has loaded
 // Then it reads commands from standard input; "help" lists them.
 using System;
-using System.Globalization;
 
 static class Program
 {
 	static int Main(string[] args)
 	{
-		CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
-		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 		GameHost.Options options = new GameHost.Options();
 		for (int i = 0; i + 1 < args.Length; i += 2)
 		{
