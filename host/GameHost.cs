@@ -155,7 +155,7 @@ public sealed class GameHost : IDisposable
 		return word;
 	}
 
-	static IEnumerable<GameObject> Visible()
+	static List<GameObject> Visible()
 	{
 		return Engine.Objects().Where(o => o.activeInHierarchy).ToList();
 	}
@@ -227,7 +227,7 @@ public sealed class GameHost : IDisposable
 	string Show()
 	{
 		List<string> lines = new List<string> { "scene: " + Engine.loadedLevel };
-		List<GameObject> visible = Visible().ToList();
+		List<GameObject> visible = Visible();
 		lines.Add("panels: " + string.Join(", ", visible.Where(o => o.GetComponent<UIPanel>() != null).Select(o => o.name)));
 		foreach (GameObject o in visible)
 		{

@@ -113,8 +113,8 @@ namespace UnityEngine
 		static List<MonoBehaviour> Behaviours()
 		{
 			List<MonoBehaviour> list = new List<MonoBehaviour>();
-			foreach (GameObject o in objects.ToArray())
-				foreach (Component c in o.components.ToArray())
+			foreach (GameObject o in objects)
+				foreach (Component c in o.components)
 					if (c is MonoBehaviour b)
 						list.Add(b);
 			return list;
