@@ -45,8 +45,8 @@ public class CoinShopEvents : MonoBehaviour
 
 	public virtual void PurchaseCoins(int displayOrderNumber)
 	{
-		// The dialog is shown before the network check, and the no-internet branch closes it again
-		// with ClosePopups.
+		// The dialog is shown before the network check; the no-internet and no-payments branches
+		// close it again with ClosePopups.
 		NotificationCenter.DefaultCenter().PostNotification(this, "ShowDialog");
 
 		if (Application.internetReachability == NetworkReachability.NotReachable)
@@ -68,17 +68,24 @@ public class CoinShopEvents : MonoBehaviour
 					NotificationCenter.DefaultCenter().PostNotification(this, "ShowProgressDialog");
 					StoreKitHandler.PurchaseProduct(metaDataController.GetProductIdForDisplayOrder(displayOrderNumber));
 				}
+				else
+				{
+					NotificationCenter.DefaultCenter().PostNotification(this, "ClosePopups");
+				}
 			}
 			else
 			{
-				// If payments cannot be made, nothing further is posted and the dialog from the
-				// top stays open.
+				// If payments cannot be made, the dialog from the top is closed again.
 				if (StoreKitHandler.IsStoreReady())
 				{
 					if (StoreKitHandler.CanMakePayment())
 					{
 						NotificationCenter.DefaultCenter().PostNotification(this, "ShowProgressDialog");
 						StoreKitHandler.PurchaseProduct(metaDataController.GetProductIdForDisplayOrder(displayOrderNumber));
+					}
+					else
+					{
+						NotificationCenter.DefaultCenter().PostNotification(this, "ClosePopups");
 					}
 				}
 				else

@@ -60,10 +60,9 @@ public class HudPanel : MonoBehaviour
 					true
 				}));
 				canMoveForward = false;
+				// Flips the sign of the background depth to swap its layering with the move.
+				ExpandedBackground.depth = ExpandedBackground.depth * -1;
 			}
-			// Flips the sign of the background depth to swap its layering; this runs even when no
-			// move happened, so both halves of the pair must stay in step.
-			ExpandedBackground.depth = ExpandedBackground.depth * -1;
 		}
 	}
 

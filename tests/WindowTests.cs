@@ -41,8 +41,11 @@ public class WindowTests
 		game.Play().Run("wait 10");
 		Transform drawer = GameObject.Find("HudPanel").transform;
 		Assert.Equal(390, drawer.localPosition.x);
+		UISprite background = GameSession.Find<UISprite>("ExpandedBackground");
+		game.Run("wait 10");
+		Assert.Equal(new[] { 390f, 1 }, new[] { drawer.localPosition.x, background.depth });
 		game.Run("wait 1", "click Collapsed");
-		Assert.Equal(480, drawer.localPosition.x);
+		Assert.Equal(new[] { 480f, -1 }, new[] { drawer.localPosition.x, background.depth });
 		game.Run("wait 9");
 		Assert.Equal(480, drawer.localPosition.x);
 		game.Run("wait 1.1");
@@ -77,7 +80,7 @@ public class WindowTests
 	}
 
 	[Fact]
-	public void OfflineOrBeforeTheStoreIsReadyAPackSaysWhy()
+	public void OfflineOrBeforeTheStoreIsReadyAPackSaysWhyAndWithoutPaymentsPlayResumes()
 	{
 		using GameSession game = new GameSession();
 		game.Play().Run("net off", "click CoinShop", "click btn01");
@@ -85,6 +88,10 @@ public class WindowTests
 		StoreKitHandler.storeReady = false;
 		game.Run("click OkBtn", "net on", "click CoinShop", "click btn01");
 		Assert.Contains("label Dialog/Msg: Waiting for response from server. Please wait...", game.Run("show"));
+		StoreKitHandler.storeReady = true;
+		StoreKitHandler.canMakePayments = false;
+		Assert.Contains("panels: HUD", game.Run("click OkBtn", "click CoinShop", "click btn01", "show"));
+		Assert.True(GameStateController.isGameRunning);
 	}
 
 	[Fact]
