@@ -177,11 +177,12 @@ public class DailyChallengeController : MonoBehaviour
 			rewardType = dailyChallenge.GetRewardType2();
 			rewardissueType = dailyChallenge.GetRewardItem2();
 			rewardAmount = dailyChallenge.GetRewardAmount(2);
-			// Returning here leaves the first reward already granted but no reward window shown
-			// and the challenge not marked claimed.
+			// Returning here leaves the first reward granted with no reward window shown, so the
+			// challenge is marked claimed to keep it from being granted again.
 			if(rewardAmount <= 0)
 			{
 				Debug.Log("Daily Challenge: "+ dailyChallenge.GetChallengeDate()+" reward amount: "+rewardAmount+" return!" );
+				dailyChallenge.SetChallengeCompleted(2);
 				return;
 			}
 			rewardPopupMsg += ":"+rewardType+":"+rewardissueType+":"+rewardAmount;

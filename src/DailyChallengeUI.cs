@@ -152,7 +152,7 @@ public class DailyChallengeUI : MonoBehaviour
 			
 			int taskImagekey = (int)(double.Parse(challengeTask.GetTaskImagePath() as string));
 			
-			if(taskImagekey >= 0 && taskImagekey <= 21)
+			if(taskImagekey >= 0 && taskImagekey < taskImages.Length)
 			{
 				taskImages[ taskImagekey].active = true;
 				Vector3 imagePosition = taskImages[ taskImagekey].transform.localPosition;

@@ -46,7 +46,9 @@ public class ProgressTests
 	[Fact]
 	public void AnOpenChallengeShowsItsProgressAndClosesWithoutAReward()
 	{
-		using GameSession game = new GameSession(GameSession.Player(p => p["shakePoints"] = 0.5));
+		string data = GameSession.Player(p => p["shakePoints"] = 0.5);
+		GameSession.ServerData("metadata.json", meta => meta["dailyChallengeTasks"][0]["image"] = "20", data);
+		using GameSession game = new GameSession(data);
 		string shown = game.Play().Run("shake", "click DailyChallenge", "show");
 		Assert.Contains("label DailyChallenge/ClaimText: ok", shown);
 		Assert.Contains("label DailyChallenge/Progress: 0 % Done", shown);
