@@ -65,11 +65,11 @@ public class DropCoins : MonoBehaviour{
 					collisionAt.z = this.coinDropZLimit - 0.005f;
 				}				
 				
-				// heightOffset reset logic
+				// The drop height by x; the lift of earlier drops since the last refill stays.
 				if(collisionAt.x > -2f && collisionAt.x < 2f){
-					heightOffset = 2.8f;
+					heightOffset = Math.Max(heightOffset, 2.8f);
 				}else{
-					heightOffset = 2.2f;
+					heightOffset = Math.Max(heightOffset, 2.2f);
 				}
 				
 				

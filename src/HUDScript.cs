@@ -95,12 +95,16 @@ public class HUDScript : MonoBehaviour
 
 	public virtual void Update()
 	{
-		// Stats may not exist yet on the first frames, so they are fetched until non-null.
+		// Stats may not exist yet on the first frames, so they are fetched until non-null and the
+		// countdown waits for them.
 		if (RuntimeServices.EqualityOperator(stats, null))
 		{
 			stats = GameStateController.GetGameStateController().GetUserStats();
 		}
-		CountDownTimer();
+		if (!RuntimeServices.EqualityOperator(stats, null))
+		{
+			CountDownTimer();
+		}
 	}
 
 	public virtual void updateCoinValue(int coin)

@@ -38,13 +38,13 @@ public class ShakeUI : MonoBehaviour
             audio.Play();
         }
 		
-        // Mapping: below 0.35 uses sprite 0, exactly 0.35 uses 1, up to 0.65 uses 2, and above
-        // that uses 3. For example, 0.5 selects sprite 2.
+        // Mapping, in the sound clips' tiers: below 0.35 uses sprite 0, below 0.65 uses 1, below 1
+        // uses 2, and a full meter uses 3. For example, 0.5 selects sprite 1.
         if(shakePoints<0.35f)
         setVisible=0;
-        else if(shakePoints==0.35f)
+        else if(shakePoints<0.65f)
         setVisible=1;
-        else if(shakePoints<=0.65f)
+        else if(shakePoints<1.0f)
         setVisible=2;
         else
         setVisible=3;

@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -29,6 +30,7 @@ public class BoardTests
 		using GameSession game = new GameSession();
 		game.Play().Run("tap 0 -3", "tap 0 -3", "tap 0 -3", "tap 0 -3", "tap 0 -3");
 		Assert.Equal(146, GameSession.Stats.GetCoins());
+		Assert.Equal(new[] { 2.8, 2.95, 3.1, 3.25 }, GameObject.FindGameObjectsWithTag("Coins").Select(c => Math.Round(c.transform.position.y, 2)).OrderBy(y => y));
 		Assert.Equal(0, Stars());
 		game.Run("wait 2.1");
 		Assert.Equal(1, Stars());
@@ -144,7 +146,7 @@ public class BoardTests
 	{
 		using GameSession game = new GameSession(GameSession.Player(p => p["shakePoints"] = 0.5));
 		game.Play();
-		UIFilledSprite bar = GameSession.Find<UIFilledSprite>("ShakeSprite3");
+		UIFilledSprite bar = GameSession.Find<UIFilledSprite>("ShakeSprite2");
 		Assert.Equal(new object[] { 2, 0.5f }, new object[] { bar.depth, bar.fillAmount });
 		Assert.True(GameObject.Find("ShakeParticle").active);
 		Assert.Equal("shake35", GameSession.Find<UIButtonSound>("Shake").audioClip.name);
