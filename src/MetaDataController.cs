@@ -102,9 +102,9 @@ public class MetaDataController : MonoBehaviour
             metaDataHash[inAppItem.GetProductIdentifier()] = inAppItem;
         }
         
-        // An unknown identifier yields null here, so the next line fails.
+        // An unknown identifier yields null here, which gives no coins.
         InAppItem inAppItem2 = ((InAppItem)(metaDataHash[productIdentifier]));
-        return inAppItem2.GetRewardAmount();
+        return inAppItem2 == null ? 0 : inAppItem2.GetRewardAmount();
     }
 
     

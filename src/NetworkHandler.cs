@@ -17,6 +17,7 @@ public class NetworkHandler : MonoBehaviour
     public string osVs;
     private LoadingScene loadingSceneScript;
     private UpdateLoading updateLoadingScript;
+    private int serverMetaDataVersion;
     public NetworkHandler() 
     {
         deviceId = string.Empty;
@@ -219,7 +220,7 @@ public class NetworkHandler : MonoBehaviour
         paramJson._set("method", json._string("saveGameStats"));
         var deviceId = PlayerPrefs.GetString("sdid");
         paramJson._set("deviceId", json._string(this.deviceId));
-        paramJson._set("newDeviceId", json._string(this.deviceId));
+        paramJson._set("newDeviceId", json._string(Utility.GetDeviceId()));
         deviceId = PlayerPrefs.GetString("gid");
         paramJson._set("gameId", json._string(deviceId));
         paramJson._set("socialId", json._string(String.Empty));
@@ -308,7 +309,7 @@ public class NetworkHandler : MonoBehaviour
     }
     public virtual IEnumerator FetchGetConfigRoutine(System.String url, System.String param)
     {
-        JSONNode rateAppJson = default(JSONNode);
+        JSONNode rateAppJson = JSON.Parse("{}");
         if (Constants.DEBUG)
             Debug.Log("Inside FetchRoutine...");
         UpdateLoading.workDone += 3;
@@ -363,13 +364,13 @@ public class NetworkHandler : MonoBehaviour
                         else URL = Utility.VerifyJSONValue(rateAppJson["appLinkHD"].Value, 1);
                     if (showDialog == 1)
                         Utility.CheckForUpdate(buildVersion, forceUpdate, URL);
-                    int serverMetaDataVersion = dataJson["metaDataVersionNo"].AsInt;
+                    serverMetaDataVersion = dataJson["metaDataVersionNo"].AsInt;
                     long serverTime = dataJson["serverTime"].AsInt;
-                    DateTime epochStart = new System.DateTime(1970, 1, 1, 8, 0, 0, System.DateTimeKind.Utc);
-                    long epochTicks = epochStart.Ticks;
+                    DateTime epochStart = new System.DateTime(1970, 1, 1, 0, 0, 0, System.DateTimeKind.Utc);
+                    long epochSeconds = (long)(DateTime.UtcNow - epochStart).TotalSeconds;
                     if (serverTime <= 0)
-                        serverTime = epochTicks;
-                    long deltaTime = serverTime - epochTicks;
+                        serverTime = epochSeconds;
+                    long deltaTime = serverTime - epochSeconds;
                     GameStateController.deltaServerTime = (int)deltaTime;
                     if (PlayerPrefs.HasKey("metaDataVersionNo"))
                     {
@@ -381,7 +382,6 @@ public class NetworkHandler : MonoBehaviour
                     }
                     else
                     {
-                        PlayerPrefs.SetInt("metaDataVersionNo", serverMetaDataVersion);
                         if (iPhoneSettings.internetReachability != iPhoneNetworkReachability.NotReachable)
                             GetGameMetaDataRequest();
                         else
@@ -445,6 +445,7 @@ public class NetworkHandler : MonoBehaviour
                 if (Constants.DEBUG)
                     Debug.Log(RuntimeServices.op_Addition("GET-responseData:", responseData));
                 Utility.SaveMetaDataLocally(responseData);
+                PlayerPrefs.SetInt("metaDataVersionNo", serverMetaDataVersion);
                 GetGameStateRequest();
             }
             else

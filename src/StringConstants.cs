@@ -92,12 +92,7 @@ public static class StringConstants
     public static string REWARD_SIDE_WALL_MSG = "Wall activation time in Carnival Coin Dozer has been increased for me. That’s fantastic!\nThose walls will stay up longer and give me more chances to grab all of those coins.";
     
     public static string REWARD_COINS_FOR_GIANT_MSG_1 = "Cheers! I will now get ";
-    /// <summary>
-    /// Unlike the other second parts this one has no leading space, so the first part's trailing
-    /// space alone separates the number, e.g. "get 25extra" would appear if that space were
-    /// removed.
-    /// </summary>
-    public static string REWARD_COINS_FOR_GIANT_MSG_2 = "extra coins on banking Giant Coin in Carnival Coin Dozer.\nCoins in affluence! You know, you must play Carnival Coin Dozer with me for a coin daze.";
+    public static string REWARD_COINS_FOR_GIANT_MSG_2 = " extra coins on banking Giant Coin in Carnival Coin Dozer.\nCoins in affluence! You know, you must play Carnival Coin Dozer with me for a coin daze.";
     
     public static string REWARD_COINS_FOR_SHOWER_MSG_1 = "Cheers! I now have ";
     public static string REWARD_COINS_FOR_SHOWER_MSG_2 = " more coins in coin shower in Carnival Coin Dozer.\nCoin showers sound delightful, don’t they? Join me in this game for a treat.";

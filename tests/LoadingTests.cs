@@ -21,6 +21,23 @@ public class LoadingTests
 		Assert.Contains("\"dailyChallenges\"", game.Stored("metadata.txt"));
 		Assert.Contains("\"coins\":150", game.Stored("game.txt"));
 		Assert.Contains("label HUD/CoinBank: 150", game.Run("show"));
+		Assert.InRange(GameStateController.deltaServerTime, -2, 2);
+	}
+
+	[Fact]
+	public void MetadataThatFailedToDownloadIsFetchedOnTheNextLaunch()
+	{
+		string data = GameSession.ServerData("config.json", c => { });
+		File.Delete(Path.Combine(data, "metadata.json"));
+		string folder;
+		using (GameSession failed = new GameSession(data))
+		{
+			folder = failed.DataFolder;
+			failed.Run("wait 35", "quit");
+		}
+		using GameSession game = new GameSession(dataFolder: folder);
+		game.Play();
+		Assert.Contains("\"dailyChallenges\"", game.Stored("metadata.txt"));
 	}
 
 	[Fact]
@@ -126,5 +143,6 @@ public class LoadingTests
 		Assert.Equal(150, GameSession.Stats.GetCoins());
 		Assert.True(MetaDataController.transactionHash.ContainsKey("com.dozerstudio.pusher.coins250"));
 		Assert.Equal(pending, game.Stored("inapp.txt"));
+		Assert.Equal(0, MetaDataController.GetMetaDataController().GetCoins("com.dozerstudio.pusher.unknown"));
 	}
 }
