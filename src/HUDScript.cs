@@ -1,8 +1,6 @@
-using Boo.Lang.Runtime;
 using System;
 using System.Collections;
 using UnityEngine;
-using UnityScript.Lang;
 using Debug = UnityEngine.Debug;
 using Hashtable = System.Collections.Hashtable;
 using iPhoneGeneration = UnityEngine.iPhoneGeneration;
@@ -97,11 +95,11 @@ public class HUDScript : MonoBehaviour
 	{
 		// Stats may not exist yet on the first frames, so they are fetched until non-null and the
 		// countdown waits for them.
-		if (RuntimeServices.EqualityOperator(stats, null))
+		if (stats == null)
 		{
 			stats = GameStateController.GetGameStateController().GetUserStats();
 		}
-		if (!RuntimeServices.EqualityOperator(stats, null))
+		if (stats != null)
 		{
 			CountDownTimer();
 		}
@@ -109,7 +107,7 @@ public class HUDScript : MonoBehaviour
 
 	public virtual void updateCoinValue(int coin)
 	{
-		coinBank.text = RuntimeServices.op_Addition(string.Empty, coin);
+		coinBank.text = string.Empty + coin;
 	}
 
 	public virtual void updateWallCount()
@@ -137,7 +135,7 @@ public class HUDScript : MonoBehaviour
 				WallParticles.active = false;
 			}
 		}
-		wallcount.text = RuntimeServices.op_Addition((object)stats.GetWallCoinCount(), string.Empty);
+		wallcount.text = stats.GetWallCoinCount() + string.Empty;
 	}
 
 	public virtual void WallCoinIncreased()
@@ -147,7 +145,7 @@ public class HUDScript : MonoBehaviour
 
 	public virtual void updateXpValue(int xp)
 	{
-		this.xp.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition((object)xp, "/"), (object)reqXPCount);
+		this.xp.text = xp + "/" + reqXPCount;
 	}
 
 	public virtual void UpdateHUDLocalReferences()
@@ -179,7 +177,7 @@ public class HUDScript : MonoBehaviour
 				NotificationCenter.DefaultCenter().PostNotification(this, "SpinCoinCount");
 				timer = gameStateController.GetOnlineCoinRegenInterval();
 			}
-			coinTimer.text = RuntimeServices.op_Addition(string.Empty, timer);
+			coinTimer.text = string.Empty + timer;
 			// Slides the panel down to reveal the timer only once per crossing of the limit and
 			// only when no slide is running.
 			if (canMoveDown && isTweenComplete)
@@ -274,7 +272,7 @@ public class HUDScript : MonoBehaviour
 		regenLimit = currentLevelMetaData.GetRegenLimit();
 		timer = gameStateController.GetOnlineCoinRegenInterval();
 		stats = gameStateController.GetUserStats();
-		level.text = RuntimeServices.op_Addition("level : ", (object)stats.GetLevel());
+		level.text = "level : " + stats.GetLevel();
 		updateWallCount();
 		Vector2 vector = default(Vector2);
 		// Sets the slide direction from the coin count; the initial anchor offset is applied once,
@@ -331,7 +329,7 @@ public class HUDScript : MonoBehaviour
 		updateProgressBar();
 		gameStateController.SetCoinRegenLimit(regenLimit);
 		gameStateController.UpdateShakePoints(stats.GetShakePoints());
-		vungleCoinPayoutLabel.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(StringConstants.WATCH_VUNGLE_VIDEO, gameStateController.GetVungleCoinPayout()), StringConstants.COINS);
+		vungleCoinPayoutLabel.text = StringConstants.WATCH_VUNGLE_VIDEO + gameStateController.GetVungleCoinPayout() + StringConstants.COINS;
 	}
 
 	public virtual void GenerateOnlineCoin()
@@ -416,11 +414,11 @@ public class HUDScript : MonoBehaviour
 			Hashtable taskRecord = dailyChallengeController.GetDailyChallenge().GetTaskRecord();
 			bool flag = 3 == taskRecord.Count;
 			DictionaryEntry dictionaryEntry = default(DictionaryEntry);
-			IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(taskRecord);
+			IEnumerator enumerator = taskRecord.GetEnumerator();
 			while (enumerator.MoveNext())
 			{
 				dictionaryEntry = (DictionaryEntry)enumerator.Current;
-				if (RuntimeServices.EqualityOperator(dictionaryEntry.Value, null))
+				if (dictionaryEntry.Value == null)
 				{
 					flag = false;
 					break;

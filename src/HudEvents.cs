@@ -1,7 +1,5 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
-using UnityScript.Lang;
 using System.Collections.Generic;
 using Debug = UnityEngine.Debug;
 
@@ -73,13 +71,13 @@ public class HudEvents : MonoBehaviour
 
     public virtual void RequestLeaderboardsFailedEvent(string error)
     {
-        Debug.Log((object)RuntimeServices.op_Addition("Game Circle Loader----RequestLeaderboardsFailedEvent----", error));
+        Debug.Log("Game Circle Loader----RequestLeaderboardsFailedEvent----" + error);
     }
 
     public virtual void RequestLeaderboardsSucceededEvent(List<AGSLeaderboard> list)
     {
         int count = list.Count;
-        Debug.Log((object)RuntimeServices.op_Addition("Game Circle Loader----RequestLeaderboardsSucceededEvent---- List Size: ", (object)count));
+        Debug.Log("Game Circle Loader----RequestLeaderboardsSucceededEvent---- List Size: " + count);
     }
 
     /// <summary>

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang.Runtime;
 using SimpleJSON;
 using System.Collections;
 using System.Text;
@@ -29,11 +28,11 @@ public class NetworkHandler : MonoBehaviour
     {
         var buildType = iPhoneSettings.systemVersion;
         osVs = buildType.Trim();
-        Debug.Log(RuntimeServices.op_Addition("osVs : ", osVs));
+        Debug.Log("osVs : " + osVs);
         deviceId = Utility.GetDeviceId();
-        Debug.Log(RuntimeServices.op_Addition("Device Id : ", deviceId));
+        Debug.Log("Device Id : " + deviceId);
         System.String exists = PlayerPrefs.GetString("dId");
-        Debug.Log(RuntimeServices.op_Addition("Existing Id : ", exists));
+        Debug.Log("Existing Id : " + exists);
         if (string.IsNullOrEmpty(exists) || exists.Equals(deviceId))
         {
             PlayerPrefs.SetString("dId", deviceId);
@@ -43,7 +42,7 @@ public class NetworkHandler : MonoBehaviour
         {
             deviceId = exists;
         }
-        Debug.Log(RuntimeServices.op_Addition("udid is: ", deviceId));
+        Debug.Log("udid is: " + deviceId);
         loadingSceneScript = (LoadingScene)((Component)this).gameObject.GetComponent("LoadingScene");
         updateLoadingScript = (UpdateLoading)GameObject.Find("Anchor").GetComponent("UpdateLoading");
     }
@@ -51,13 +50,13 @@ public class NetworkHandler : MonoBehaviour
     {
         if (Constants.DEBUG)
             Debug.Log("Network- getGameStateRequest");
-        System.String url = RuntimeServices.op_Addition(Constants.BASE_URL, "/state");
+        System.String url = Constants.BASE_URL + "/state";
         string deviceId = string.Empty;
         string gameId = string.Empty;
         string adId = string.Empty;
         var path = Utility.GetDocumentPath("game.txt");
         FileInfo aFile = new FileInfo(path);
-        if (RuntimeServices.EqualityOperator(aFile, null) || !aFile.Exists)
+        if (aFile == null || !aFile.Exists)
         {
             File.WriteAllText(path, string.Empty);
         }
@@ -79,19 +78,19 @@ public class NetworkHandler : MonoBehaviour
                     post = playerstatse["player"].AsObject;
                 }
                 deviceId = post["deviceId"].Value;
-                Debug.Log(RuntimeServices.op_Addition("Parser Device ID ", deviceId));
+                Debug.Log("Parser Device ID " + deviceId);
                 gameId = post["gameId"].Value;
-                Debug.Log(RuntimeServices.op_Addition("Parser Device lgid ", gameId));
+                Debug.Log("Parser Device lgid " + gameId);
                 adId = post["adId"].Value;
-                Debug.Log(RuntimeServices.op_Addition("Parser Device ladid ", adId));
+                Debug.Log("Parser Device ladid " + adId);
             }
         }
         if (String.Empty.Equals(deviceId))
         {
             deviceId = this.deviceId;
         }
-        System.String posts = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("{\"method\":\"getGameStats\",\"deviceId\":\"", deviceId), "\",\"socialId\":\"\",\"skin\":1,\"label\":1,\"gameType\":\""), Utility.GetGameType()), "\",\"versionNumber\":2,\"adId\":\""), adId), "\",\"gameId\":\""), gameId), "\"}");
-        Debug.Log(RuntimeServices.op_Addition("GET_PARAMS: ", posts));
+        System.String posts = "{\"method\":\"getGameStats\",\"deviceId\":\"" + deviceId + "\",\"socialId\":\"\",\"skin\":1,\"label\":1,\"gameType\":\"" + Utility.GetGameType() + "\",\"versionNumber\":2,\"adId\":\"" + adId + "\",\"gameId\":\"" + gameId + "\"}";
+        Debug.Log("GET_PARAMS: " + posts);
         StartCoroutine(FetchGetGameRoutine(url, posts));
     }
     public virtual IEnumerator GetServerTime(System.String url, System.String param)
@@ -107,7 +106,7 @@ public class NetworkHandler : MonoBehaviour
         System.Int32 responseCode = 0;
         if (www.error != null)
         {
-            Debug.Log(RuntimeServices.op_Addition("Error Server Time data: ", www.error));
+            Debug.Log("Error Server Time data: " + www.error);
         }
         else
         {
@@ -117,7 +116,7 @@ public class NetworkHandler : MonoBehaviour
             if (responseCode == 2000)
             {
                 if (Constants.DEBUG)
-                    Debug.Log(RuntimeServices.op_Addition("GET-responseData:", responseData));
+                    Debug.Log("GET-responseData:" + responseData);
                 JSONNode dataString = parsedObj["data"].AsObject;
                 if (dataString.Value != "undefined")
                 {
@@ -139,9 +138,9 @@ public class NetworkHandler : MonoBehaviour
         PlayerPrefs.SetInt("UserCoins", exitingCoins + coins);
         GameStateController.GetGameStateController().IncrementCoins(coins);
         NotificationCenter.DefaultCenter().PostNotification(this, "ClosePopups");
-        System.String msg = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(StringConstants.CONGRATULATIONS, (System.Int32)coins), StringConstants.COINS_ADDITION), ";1");
+        System.String msg = StringConstants.CONGRATULATIONS + coins + StringConstants.COINS_ADDITION + ";1";
         NotificationCenter.DefaultCenter().PostNotification(this, "ShowStatusDialog", msg);
-        NotificationCenter.DefaultCenter().PostNotification(this, "FreeCoinsEvent", RuntimeServices.op_Addition("AppEngage+", (System.Int32)coins));
+        NotificationCenter.DefaultCenter().PostNotification(this, "FreeCoinsEvent", "AppEngage+" + coins);
         NotificationCenter.DefaultCenter().PostNotification(this, "UnScheduleTimerForAppEngageReward");
     }
     public virtual IEnumerator FetchGetGameRoutine(System.String url, System.String param)
@@ -161,7 +160,7 @@ public class NetworkHandler : MonoBehaviour
         int responseCode = 0;
         if (www.error != null)
         {
-            Debug.Log(RuntimeServices.op_Addition("Error fetching data: ", www.error));
+            Debug.Log("Error fetching data: " + www.error);
         }
         else
         {
@@ -171,13 +170,13 @@ public class NetworkHandler : MonoBehaviour
             if (responseCode == 2000)
             {
                 if (Constants.DEBUG)
-                    Debug.Log(RuntimeServices.op_Addition("GET-responseData:", responseData));
+                    Debug.Log("GET-responseData:" + responseData);
                 int fetchServerState = parser.GetResteState(responseData);
-                Debug.Log(RuntimeServices.op_Addition("Reset state: ", fetchServerState));
+                Debug.Log("Reset state: " + fetchServerState);
                 serverGameXP = parser.GetGameXP(responseData);
                 var path = Utility.GetDocumentPath("game.txt");
                 FileInfo aFile = new FileInfo(path);
-                if (RuntimeServices.EqualityOperator(aFile, null) || !aFile.Exists)
+                if (aFile == null || !aFile.Exists)
                 {
                     File.WriteAllText(path, string.Empty);
                 }
@@ -215,7 +214,7 @@ public class NetworkHandler : MonoBehaviour
     {
         if (Constants.DEBUG)
             Debug.Log("Network- SaveGameStateRequest");
-        System.String url = RuntimeServices.op_Addition(Constants.BASE_URL, "/state");
+        System.String url = Constants.BASE_URL + "/state";
         json paramJson = json._object();
         paramJson._set("method", json._string("saveGameStats"));
         var deviceId = PlayerPrefs.GetString("sdid");
@@ -244,7 +243,7 @@ public class NetworkHandler : MonoBehaviour
         var txt = jsonBodyString.Replace("\"", "\\\"");
         jsonBp._set("gameState", json._string(txt));
         var time = Utility.GetTime().ToString();
-        var hasher = RuntimeServices.op_Addition(jsonBodyString, time);
+        var hasher = jsonBodyString + time;
         var lhashk = Utility.SHA1_Sum(hasher);
         paramJson._set("requestTime", time);
         paramJson._set("requestHash", lhashk);
@@ -266,12 +265,12 @@ public class NetworkHandler : MonoBehaviour
         if (www.error != null)
         {
             if (Constants.DEBUG)
-                Debug.Log(RuntimeServices.op_Addition("Error uploading data: ", www.error));
+                Debug.Log("Error uploading data: " + www.error);
         }
         else
         {
             responseData = www.text;
-            Debug.Log(RuntimeServices.op_Addition("save Game response: ", responseData));
+            Debug.Log("save Game response: " + responseData);
             JSONNode parsedObj = JSON.Parse(responseData);
             responseCode = parsedObj["status"].AsInt;
             if (responseCode == 2000)
@@ -289,7 +288,7 @@ public class NetworkHandler : MonoBehaviour
                     }
                 }
                 if (Constants.DEBUG)
-                    Debug.Log(RuntimeServices.op_Addition("POST-responseData:", responseData));
+                    Debug.Log("POST-responseData:" + responseData);
             }
             else
             {
@@ -302,9 +301,9 @@ public class NetworkHandler : MonoBehaviour
     {
         if (Constants.DEBUG)
             Debug.Log("Network- GetGameConfigRequest");
-        System.String url = RuntimeServices.op_Addition(Constants.BASE_URL, "/state");
+        System.String url = Constants.BASE_URL + "/state";
         System.String postData = null;
-        postData = RuntimeServices.op_Addition(RuntimeServices.op_Addition("{\"method\":\"getConfigs\",\"gameId\":\"\",\"gameType\":\"", Utility.GetGameType()), "\",\"skin\":3}");
+        postData = "{\"method\":\"getConfigs\",\"gameId\":\"\",\"gameType\":\"" + Utility.GetGameType() + "\",\"skin\":3}";
         StartCoroutine(FetchGetConfigRoutine(url, postData));
     }
     public virtual IEnumerator FetchGetConfigRoutine(System.String url, System.String param)
@@ -323,7 +322,7 @@ public class NetworkHandler : MonoBehaviour
         if (www.error != null)
         {
             if (Constants.DEBUG)
-                Debug.Log(RuntimeServices.op_Addition("Error fetching data: ", www.error));
+                Debug.Log("Error fetching data: " + www.error);
         }
         else
         {
@@ -396,7 +395,7 @@ public class NetworkHandler : MonoBehaviour
                         loadingSceneScript.LoadGameNetworkNotResponding();
                 }
                 if (Constants.DEBUG)
-                    Debug.Log(RuntimeServices.op_Addition("GET-responseData:", responseData));
+                    Debug.Log("GET-responseData:" + responseData);
                 Utility.SaveConfigLocally(responseData);
             }
             else
@@ -410,8 +409,8 @@ public class NetworkHandler : MonoBehaviour
     {
         if (Constants.DEBUG)
             Debug.Log("Network- GetGameMetaDataRequest");
-        System.String url = RuntimeServices.op_Addition(Constants.BASE_URL, "/meta");
-        System.String postData = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("{\"method\":\"getMetadata\",\"gameId\":\"\",\"deviceId\":\"", deviceId), "\",\"socialId\":\"\",\"gameType\":\""), Utility.GetGameType()), "\",\"skin\":1,\"level\":1, \"userType\":1}");
+        System.String url = Constants.BASE_URL + "/meta";
+        System.String postData = "{\"method\":\"getMetadata\",\"gameId\":\"\",\"deviceId\":\"" + deviceId + "\",\"socialId\":\"\",\"gameType\":\"" + Utility.GetGameType() + "\",\"skin\":1,\"level\":1, \"userType\":1}";
         StartCoroutine(FetchGetMetaDataRoutine(url, postData));
     }
     public virtual IEnumerator FetchGetMetaDataRoutine(System.String url, System.String param)
@@ -429,7 +428,7 @@ public class NetworkHandler : MonoBehaviour
         if (www.error != null)
         {
             if (Constants.DEBUG)
-                Debug.Log(RuntimeServices.op_Addition("Error fetching data: ", www.error));
+                Debug.Log("Error fetching data: " + www.error);
         }
         else
         {
@@ -443,7 +442,7 @@ public class NetworkHandler : MonoBehaviour
                     UpdateLoading.workDone += 3;
                 }
                 if (Constants.DEBUG)
-                    Debug.Log(RuntimeServices.op_Addition("GET-responseData:", responseData));
+                    Debug.Log("GET-responseData:" + responseData);
                 Utility.SaveMetaDataLocally(responseData);
                 PlayerPrefs.SetInt("metaDataVersionNo", serverMetaDataVersion);
                 GetGameStateRequest();
@@ -462,7 +461,7 @@ public class NetworkHandler : MonoBehaviour
     {
         if (Constants.DEBUG)
             Debug.Log("Network- VerifyInAppPurchaseRequest");
-        System.String url = RuntimeServices.op_Addition(Constants.BASE_URL, "/state");
+        System.String url = Constants.BASE_URL + "/state";
         json paramJson = json._object();
         paramJson._set("method", json._string("verifyInAppPurchase"));
         paramJson._set("deviceId", json._string(deviceId));
@@ -486,13 +485,13 @@ public class NetworkHandler : MonoBehaviour
         if (www.error != null)
         {
             if (Constants.DEBUG)
-                Debug.Log(RuntimeServices.op_Addition("Error fetching data: ", www.error));
+                Debug.Log("Error fetching data: " + www.error);
         }
         else
         {
             responseData = www.text;
             if (Constants.DEBUG)
-                Debug.Log(RuntimeServices.op_Addition("GET-responseData: ", responseData));
+                Debug.Log("GET-responseData: " + responseData);
             JSONNode parsedObj = JSON.Parse(responseData);
             responseCode = parsedObj["status"].AsInt;
             if (responseCode == 2000)
@@ -505,13 +504,13 @@ public class NetworkHandler : MonoBehaviour
                     transactionId = dataobj["transactionId"].Value;
                     productIdentifier = dataobj["inAppIdentifier"].Value;
                     if (Constants.DEBUG)
-                        Debug.Log(RuntimeServices.op_Addition("GET-responseData:", responseData));
+                        Debug.Log("GET-responseData:" + responseData);
                     if (productIdentifier != null && productIdentifier.Length > 0)
                     {
                         System.Int32 coins = MetaDataController.GetMetaDataController().GetCoins(productIdentifier);
                         GameStateController.GetGameStateController().IncrementCoins(coins);
                         NotificationCenter.DefaultCenter().PostNotification(this, "ShowDialog");
-                        System.String msg = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(StringConstants.CONGRATULATIONS, coins), StringConstants.COINS_ADDITION), ";1");
+                        System.String msg = StringConstants.CONGRATULATIONS + coins + StringConstants.COINS_ADDITION + ";1";
                         NotificationCenter.DefaultCenter().PostNotification(this, "ShowStatusDialog", msg);
                         NotificationCenter.DefaultCenter().PostNotification(this, "PlayInAppSound");
                         NotificationCenter.DefaultCenter().PostNotification(this, "InAppEvent", coins);
@@ -548,8 +547,8 @@ public class NetworkHandler : MonoBehaviour
     {
         if (Constants.DEBUG)
             Debug.Log("Network- ReceiptConsumed");
-        System.String url = RuntimeServices.op_Addition(Constants.BASE_URL, "/state");
-        System.String postData = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("{\"method\":\"receiptConsumed\",\"gameId\":\"\", \"transactionId\":\"", transactionId), "\",\"gameType\":\""), Utility.GetGameType()), "\",\"skin\":2}");
+        System.String url = Constants.BASE_URL + "/state";
+        System.String postData = "{\"method\":\"receiptConsumed\",\"gameId\":\"\", \"transactionId\":\"" + transactionId + "\",\"gameType\":\"" + Utility.GetGameType() + "\",\"skin\":2}";
         StartCoroutine(FetchReceiptRoutine(url, postData));
     }
     public virtual IEnumerator FetchReceiptRoutine(System.String url, System.String param)
@@ -566,7 +565,7 @@ public class NetworkHandler : MonoBehaviour
         if (www.error != null)
         {
             if (Constants.DEBUG)
-                Debug.Log(RuntimeServices.op_Addition("Error fetching data: ", www.error));
+                Debug.Log("Error fetching data: " + www.error);
         }
         else
         {
@@ -576,7 +575,7 @@ public class NetworkHandler : MonoBehaviour
             if (responseCode == 2000)
             {
                 if (Constants.DEBUG)
-                    Debug.Log(RuntimeServices.op_Addition("GET-responseData:", responseData));
+                    Debug.Log("GET-responseData:" + responseData);
             }
             else
             {
@@ -589,8 +588,8 @@ public class NetworkHandler : MonoBehaviour
     {
         if (Constants.DEBUG)
             Debug.Log("Network- Stats Request");
-        System.String url = RuntimeServices.op_Addition(Constants.BASE_URL, "/state");
-        System.String postData = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("{\"method\":\"getUserStats\",\"gameId\":\"\",\"deviceId\":\"", deviceId), "\",\"gameType\":\""), Utility.GetGameType()), "\",\"socialId\":\"\",\"skin\":1}");
+        System.String url = Constants.BASE_URL + "/state";
+        System.String postData = "{\"method\":\"getUserStats\",\"gameId\":\"\",\"deviceId\":\"" + deviceId + "\",\"gameType\":\"" + Utility.GetGameType() + "\",\"socialId\":\"\",\"skin\":1}";
         StartCoroutine(FetchStatsRoutine(url, postData));
     }
     public virtual IEnumerator FetchStatsRoutine(System.String url, System.String param)
@@ -607,19 +606,19 @@ public class NetworkHandler : MonoBehaviour
         if (www.error != null)
         {
             if (Constants.DEBUG)
-                Debug.Log(RuntimeServices.op_Addition("Error fetching data: ", www.error));
+                Debug.Log("Error fetching data: " + www.error);
         }
         else
         {
             responseData = www.text;
             if (Constants.DEBUG)
-                Debug.Log(RuntimeServices.op_Addition("get UserStats response: ", responseData));
+                Debug.Log("get UserStats response: " + responseData);
             JSONNode parsedObj = JSON.Parse(responseData);
             responseCode = parsedObj["status"].AsInt;
             if (responseCode == 2000)
             {
                 if (Constants.DEBUG)
-                    Debug.Log(RuntimeServices.op_Addition("GET-responseData:", responseData));
+                    Debug.Log("GET-responseData:" + responseData);
                 try
                 {
                     JSONNode dataobj = parsedObj["data"].AsObject;
@@ -631,9 +630,9 @@ public class NetworkHandler : MonoBehaviour
                         PlayerPrefs.SetInt("UserCoins", serverCoins);
                         GameStateController.GetGameStateController().IncrementCoins(diff);
                         NotificationCenter.DefaultCenter().PostNotification(this, "ClosePopups");
-                        System.String msg = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(StringConstants.CONGRATULATIONS, diff), StringConstants.COINS_ADDITION), ";1");
+                        System.String msg = StringConstants.CONGRATULATIONS + diff + StringConstants.COINS_ADDITION + ";1";
                         NotificationCenter.DefaultCenter().PostNotification(this, "ShowStatusDialog", msg);
-                        NotificationCenter.DefaultCenter().PostNotification(this, "FreeCoinsEvent", RuntimeServices.op_Addition("Aarki+", diff));
+                        NotificationCenter.DefaultCenter().PostNotification(this, "FreeCoinsEvent", "Aarki+" + diff);
                     }
                 }
                 catch (Exception)

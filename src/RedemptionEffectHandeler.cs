@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -16,8 +15,8 @@ public class RedemptionEffectHandeler : MonoBehaviour
 	public virtual void PlayCoinAddAnimation(Notification notification)
 	{
 		// Notification data must be a boxed int.
-		int num = RuntimeServices.UnboxInt32(notification.data);
-		coinAdd.text = RuntimeServices.op_Addition("+", num);
+		int num = Convert.ToInt32(notification.data);
+		coinAdd.text = "+" + num;
 		iTween.ScaleTo(labelGameObject, iTween.Hash(new object[]
 		{
 			"x",
