@@ -13,7 +13,7 @@ public class DailyChallengeController : MonoBehaviour
 	DailyChallenge dailyChallenge;
 	bool isChallengeAvailable = false;
 	
-	public virtual new void Start()
+	public virtual void Start()
 	{
 		NotificationCenter.DefaultCenter().AddObserver(this,"RewardUserAgainstCurrentDailyChallenge");
 	}
@@ -39,23 +39,23 @@ public class DailyChallengeController : MonoBehaviour
 	/// Replacing the challenge always marks it available, so progress updates start counting
 	/// against the new record.
 	/// </summary>
-	public virtual new void SetDailyChallenge(DailyChallenge dailyChallenge)
+	public virtual void SetDailyChallenge(DailyChallenge dailyChallenge)
 	{
 		this.dailyChallenge = dailyChallenge;
 		SetChallengeAvailable(true);
 	}
 	
-	public virtual new DailyChallenge GetDailyChallenge()
+	public virtual DailyChallenge GetDailyChallenge()
 	{
 		return dailyChallenge;
 	}
 	
-	public virtual new bool IsChallengeAvailable()
+	public virtual bool IsChallengeAvailable()
 	{
 		return isChallengeAvailable;
 	}
 	
-	public virtual new void SetChallengeAvailable( bool isChallengeAvailable)
+	public virtual void SetChallengeAvailable( bool isChallengeAvailable)
 	{
 		this.isChallengeAvailable = isChallengeAvailable;
 	}
@@ -65,7 +65,7 @@ public class DailyChallengeController : MonoBehaviour
 	/// challenge complete once every task is done. Does nothing when no challenge is available or
 	/// it is already completed (state 1).
 	/// </summary>
-	public virtual new void UpdateDailyChallengeStatus( int taskType,  int itemType,  int itemQuantity)
+	public virtual void UpdateDailyChallengeStatus( int taskType,  int itemType,  int itemQuantity)
 	{
 		Debug.Log("in UpdateDailyChallengeStatus === " +taskType+" = "+itemType+" = "+itemQuantity);
 		// Set when at least one task finished during this call, so the task popup animates once
@@ -148,7 +148,7 @@ public class DailyChallengeController : MonoBehaviour
 	/// Grants the first reward and, for a non-prize, non-Kiip first reward when two rewards exist,
 	/// the second. Builds the colon-separated string that ShowChallengeReward parses.
 	/// </summary>
-	public virtual new void RewardUserAgainstCurrentDailyChallenge()
+	public virtual void RewardUserAgainstCurrentDailyChallenge()
 	{
 		int rewardType = dailyChallenge.GetRewardType();
 		int rewardissueType = dailyChallenge.GetRewardItem();
@@ -207,7 +207,7 @@ public class DailyChallengeController : MonoBehaviour
 	/// string. Coin rewards are only stored in prizeRedeemCoinReward, and CloseDailyReward posts
 	/// the notification that acts on them.
 	/// </summary>
-	public virtual new string RewardUser( int rewardType,  int rewardItemType,  int rewardAmount)
+	public virtual string RewardUser( int rewardType,  int rewardItemType,  int rewardAmount)
 	{
 		GameStateController gameStateController =GameStateController.GetGameStateController();
       
@@ -242,7 +242,7 @@ public class DailyChallengeController : MonoBehaviour
       return rewardFrmt;    
 	}
 	
-	public virtual new int TotalTaskCompletedInCurrentDailyChallenge()
+	public virtual int TotalTaskCompletedInCurrentDailyChallenge()
 	{
 		Hashtable taskTable= dailyChallenge.GetTaskRecord();
 		DailyChallengeTask dailyChallengeTask=null;
@@ -256,7 +256,7 @@ public class DailyChallengeController : MonoBehaviour
 		return taskCompletionCount;
 	}
 	
-	public virtual new bool IsChallengeClaimed()
+	public virtual bool IsChallengeClaimed()
 	{
 		return dailyChallenge.IsChallengeCompleted() == 2;
 	}

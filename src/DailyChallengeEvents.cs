@@ -12,7 +12,7 @@ public class DailyChallengeEvents : MonoBehaviour
 	/// Routes the button by GameObject name: "close-btn" only closes popups, while any other button
 	/// hides the window, which also triggers the reward claim when the challenge is complete.
 	/// </summary>
-	public virtual new void OnClick()
+	public virtual void OnClick()
 	{
 		if(gameObject.name == "close-btn")
 			NotificationCenter.DefaultCenter().PostNotification(this,"ClosePopups");

@@ -37,7 +37,7 @@ public class DailyChallengeUI : MonoBehaviour
 	{
 	}
 	
-	public virtual new void Start()
+	public virtual void Start()
 	{
 		NotificationCenter.DefaultCenter().AddObserver(this,"ShowDailyChallengeWindow");
 		NotificationCenter.DefaultCenter().AddObserver(this,"HideDailyChallengeWindow");
@@ -46,7 +46,7 @@ public class DailyChallengeUI : MonoBehaviour
 		NotificationCenter.DefaultCenter().AddObserver(this,"ShowChallengeReward");
 	}
 	
-	public virtual new void Update()
+	public virtual void Update()
 	{
 		 
 		// The countdown runs to the next midnight of the time from Utility.GetTime. Fields are not
@@ -66,7 +66,7 @@ public class DailyChallengeUI : MonoBehaviour
 	/// <summary>
 	/// SetTaskUI must run before SetProgressBarUI because it recounts tasksDone.
 	/// </summary>
-	public virtual new void ShowDailyChallengeWindow()
+	public virtual void ShowDailyChallengeWindow()
 	{
 		DailyChallengeUI dailyChallengeUI=this;
 		dailyChallengeUI.SetTaskUI();
@@ -228,7 +228,7 @@ public class DailyChallengeUI : MonoBehaviour
 	/// Parses the string built by RewardUserAgainstCurrentDailyChallenge: field 0 is the reward
 	/// count, then type:item:amount groups starting at field 1.
 	/// </summary>
-	public virtual new void ShowChallengeReward( Notification notification)
+	public virtual void ShowChallengeReward( Notification notification)
 	{
 		
 		HUDScript.isAnyWindowOpen = true;        
@@ -316,7 +316,7 @@ public class DailyChallengeUI : MonoBehaviour
 		dailyRewardWindow.active = true;        
 	}
 	
-	public virtual new void CloseDailyReward()
+	public virtual void CloseDailyReward()
 	{        
 		NotificationCenter.DefaultCenter().PostNotification(this,"ClosePopups");
         // Coin rewards are applied here through the notification, after the reward window closes.
@@ -387,7 +387,7 @@ public class DailyChallengeUI : MonoBehaviour
 		Invoke("HidePopupTasks",5.0f);
 	}
 	
-	public virtual new void HidePopupTasks()
+	public virtual void HidePopupTasks()
 	{
 		for(int index = 0; index < popups.Length; index++)
 		{
