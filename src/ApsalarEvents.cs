@@ -74,8 +74,8 @@ public class ApsalarEvents : MonoBehaviour
 	{
 		// The payload is expected as "source+count"; with no '+' in it, parts[1] throws
 		// IndexOutOfRangeException.
-		string name = ((string) notification.data);
-		string[] parts = name.Split("+"[0]);
+		string name = (string)notification.data;
+		string[] parts = name.Split('+');
 		if (Constants.DEBUG)
 		{
 			Debug.Log("Free Coins IN APSALAR EVENTS.");

@@ -31,8 +31,6 @@ public class ArrowsAnimations : MonoBehaviour
 		// while the text colour fades in step.
 		float timeGoes = Mathf.PingPong(Time.time, 1);
 		arrows.transform.localPosition = Vector3.Lerp(new Vector3(0, 10, 0), new Vector3(0, -10, 0), timeGoes);
-		
-		float timeGoes2 = Mathf.PingPong(Time.time, 1);
-		text.color = Color.Lerp(colorStart, colorEnd, timeGoes2);
+		text.color = Color.Lerp(colorStart, colorEnd, timeGoes);
 	}
 }

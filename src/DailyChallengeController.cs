@@ -249,7 +249,7 @@ public class DailyChallengeController : MonoBehaviour
 		int taskCompletionCount = 0;
 		foreach(DictionaryEntry taskTuple in taskTable)
 		{
-			dailyChallengeTask = (DailyChallengeTask)(taskTable[ taskTuple.Key] as DailyChallengeTask);
+			dailyChallengeTask = (DailyChallengeTask)(taskTable[ taskTuple.Key]);
 			if(dailyChallengeTask.IsTaskCompleted() == 1)
 				taskCompletionCount++;
 		}		

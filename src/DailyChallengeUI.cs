@@ -68,10 +68,9 @@ public class DailyChallengeUI : MonoBehaviour
 	/// </summary>
 	public virtual void ShowDailyChallengeWindow()
 	{
-		DailyChallengeUI dailyChallengeUI=this;
-		dailyChallengeUI.SetTaskUI();
-		dailyChallengeUI.SetRewardUI();
-		dailyChallengeUI.SetProgressBarUI();
+		SetTaskUI();
+		SetRewardUI();
+		SetProgressBarUI();
 		dailyChallengeWindow.active = true;
 	}
 	
@@ -92,7 +91,7 @@ public class DailyChallengeUI : MonoBehaviour
 		}
 		for(int index=0;index<dailyChallenge.GetNoOfRewards();index++)
 		{
-			int rewardImagekey = (int)(double.Parse(dailyChallenge.GetRewardImagePath(index + 1) as string));
+			int rewardImagekey = (int)(double.Parse(dailyChallenge.GetRewardImagePath(index + 1)));
 			// Each reward slot owns five consecutive images (keys 0 to 4) starting at 5 * index.
 			// The < 9 check covers the second slot, which only has keys 0 to 3, e.g. slot 1 key 3
 			// uses image 8.
@@ -132,7 +131,7 @@ public class DailyChallengeUI : MonoBehaviour
 		// tick marks exist.
 		foreach(DictionaryEntry taskTuple in dailyChallenge.GetTaskRecord())
 		{
-			DailyChallengeTask challengeTask = (DailyChallengeTask)(taskTuple.Value as DailyChallengeTask);
+			DailyChallengeTask challengeTask = (DailyChallengeTask)taskTuple.Value;
 			taskNames[ taskIndex].text = challengeTask.GetTaskName();
 			taskDescriptions[ taskIndex].text = challengeTask.GetTaskDescription();
 			// A quantity of 1 shows no "x" count label.
@@ -150,7 +149,7 @@ public class DailyChallengeUI : MonoBehaviour
 			else
 				tickMarks[ taskIndex].active = false;
 			
-			int taskImagekey = (int)(double.Parse(challengeTask.GetTaskImagePath() as string));
+			int taskImagekey = (int)(double.Parse(challengeTask.GetTaskImagePath()));
 			
 			if(taskImagekey >= 0 && taskImagekey < taskImages.Length)
 			{
@@ -199,12 +198,12 @@ public class DailyChallengeUI : MonoBehaviour
 		}
 		else if(3 == tasksDone)
 		{
-			progressBar.sliderValue = (float)(1);
+			progressBar.sliderValue = 1f;
 			progressLabel.text = "100 % Done";
 		}
 		else
 		{
-			progressBar.sliderValue = (float)(0);
+			progressBar.sliderValue = 0f;
 			progressLabel.text = "0 % Done";
 		}
 	}
@@ -240,14 +239,14 @@ public class DailyChallengeUI : MonoBehaviour
 		NotificationCenter.DefaultCenter().PostNotification(this,"DailyChallengeClaimedEvent");		
 		FBPostType =string.Empty;
 		this.rewardString = notification.data as string;
-		string[] rewardInfo = (this.rewardString as string).Split(":"[0]);
+		string[] rewardInfo = this.rewardString.Split(':');
 		
-		int rewardItemType=( int )( double.Parse(rewardInfo[ 1] as string));
+		int rewardItemType=( int )( double.Parse(rewardInfo[ 1]));
 		
 		if(rewardItemType != Constants.CHALLENGE_REWARD_TYPE_PRIZE)
 		{
 			
-			if(double.Parse(rewardInfo[ 0] as string) == 1)
+			if(double.Parse(rewardInfo[ 0]) == 1)
 			{
 				FBPostType = rewardItemType+string.Empty;
 				if(rewardItemType ==  Constants.CHALLENGE_REWARD_TYPE_XP)
@@ -262,7 +261,7 @@ public class DailyChallengeUI : MonoBehaviour
 				}
 				rewardMsg[ 0].active = true;
 				rewardMsg[ 0].transform.localPosition =new Vector3(50,-55.83f,0) ;
-				(rewardMsg[ 0] as UILabel).text = rewardInfo[3];
+				rewardMsg[ 0].text = rewardInfo[3];
 			}
 			else
 			{
@@ -306,7 +305,7 @@ public class DailyChallengeUI : MonoBehaviour
 		{
 			FBPostType = rewardItemType+string.Empty;
 			// The prize item field is "itemType,name".
-			string[] prizeRewardInfo = rewardInfo[2].Split(","[0]);
+			string[] prizeRewardInfo = rewardInfo[2].Split(',');
 			rewardMsg[ 0].active = true;
 			rewardMsg[ 0].text = prizeRewardInfo[1];
 			prizeBg.active = true;
@@ -322,36 +321,34 @@ public class DailyChallengeUI : MonoBehaviour
         // Coin rewards are applied here through the notification, after the reward window closes.
         if(GameStateController.prizeRedeemCoinReward > 0)
             NotificationCenter.DefaultCenter().PostNotification(this, "PrizeRedeemCoinReward");
-		if((bool)this.chkBox.isChecked)
+		if(this.chkBox.isChecked)
 		{
 			string msg  = null;
 			string imageUrl=null;
-			string[] rewardArray = (rewardString as string).Split(":"[0]);
-			
-			string  FBPostTypecmp =FBPostType;
+			string[] rewardArray = rewardString.Split(':');
 			
 			// Share text is chosen by FBPostType. An unmatched combination leaves msg null and
 			// falls back to the coin image.
-			if(FBPostTypecmp.Equals(Constants.CHALLENGE_REWARD_TYPE_PRIZE +string.Empty)){
-				msg = StringConstants.DAILY_CHALLENGE_MSG+rewardArray[2].Split(","[0])[1]+StringConstants.DAILY_CHALLENGE_CTA;
+			if(FBPostType.Equals(Constants.CHALLENGE_REWARD_TYPE_PRIZE +string.Empty)){
+				msg = StringConstants.DAILY_CHALLENGE_MSG+rewardArray[2].Split(',')[1]+StringConstants.DAILY_CHALLENGE_CTA;
                 imageUrl = Constants.FACEBOOK_PRIZE_DAILY_REWARD_URL;
 			}
-			else if(FBPostTypecmp.Equals( Constants.CHALLENGE_REWARD_TYPE_COIN+string.Empty))
+			else if(FBPostType.Equals( Constants.CHALLENGE_REWARD_TYPE_COIN+string.Empty))
 			{
 				msg = StringConstants.DAILY_CHALLENGE_MSG+rewardArray[3]+StringConstants.COINS+StringConstants.DAILY_CHALLENGE_CTA;
 				imageUrl = Constants.FACEBOOK_COIN_DAILY_REWAD_URL;
 			}
-			else if(FBPostTypecmp.Equals( Constants.CHALLENGE_REWARD_TYPE_XP +string.Empty))
+			else if(FBPostType.Equals( Constants.CHALLENGE_REWARD_TYPE_XP +string.Empty))
 			{
 				msg = StringConstants.DAILY_CHALLENGE_MSG+rewardArray[3]+StringConstants.XP+StringConstants.DAILY_CHALLENGE_CTA;
 				imageUrl = Constants.FACEBOOK_XP_DAILY_REWAD_URL;
 			}
-			else if(FBPostTypecmp.Equals( Constants.CHALLENGE_REWARD_TYPE_COIN+":"+Constants.CHALLENGE_REWARD_TYPE_XP))
+			else if(FBPostType.Equals( Constants.CHALLENGE_REWARD_TYPE_COIN+":"+Constants.CHALLENGE_REWARD_TYPE_XP))
 			{
 				msg = StringConstants.DAILY_CHALLENGE_MSG+rewardArray[3]+StringConstants.COINS+" and "+rewardArray[6]+StringConstants.XP+StringConstants.DAILY_CHALLENGE_CTA;
 				imageUrl = Constants.FACEBOOK_COIN_XP_DAILY_REWAD_URL;
 			}
-			else if(FBPostTypecmp.Equals( Constants.CHALLENGE_REWARD_TYPE_XP+":"+Constants.CHALLENGE_REWARD_TYPE_COIN))
+			else if(FBPostType.Equals( Constants.CHALLENGE_REWARD_TYPE_XP+":"+Constants.CHALLENGE_REWARD_TYPE_COIN))
 			{
 				msg = StringConstants.DAILY_CHALLENGE_MSG+rewardArray[6]+StringConstants.COINS+" and "+rewardArray[3]+StringConstants.XP+StringConstants.DAILY_CHALLENGE_CTA;
 				imageUrl = Constants.FACEBOOK_COIN_XP_DAILY_REWAD_URL;

@@ -91,9 +91,8 @@ public class Dialog : MonoBehaviour
 		HUD.active = false;
 		msg.transform.localScale = new Vector3(40,40,1);
 		string messageData = (string)notification.data;
-		// Splits on the first character of ";" and keeps every later part, so a message that
-		// itself holds ';' loses its tail after arr[0].
-		string[] arr = messageData.Split(";"[0]);
+		// A message that itself holds ';' loses its tail after arr[0].
+		string[] arr = messageData.Split(';');
 		if(arr[1]=="1"){
 			congratsLabel.active = true;
 		}else{

@@ -9,7 +9,7 @@ public class DialogEvent : MonoBehaviour
 	/// </summary>
 	public virtual void OnClick()
 	{
-		String buttonClicked = gameObject.transform.gameObject.name;
+		String buttonClicked = gameObject.name;
 			
 		if(buttonClicked == "OkBtn")
 		{

@@ -9,7 +9,7 @@ public class EmptyBankEvent : MonoBehaviour{
 	/// </summary>
 	public virtual void OnClick()
 	{
-		String buttonClicked = gameObject.transform.gameObject.name;
+		String buttonClicked = gameObject.name;
 		switch(buttonClicked)
 		{
 		case "close-btn":

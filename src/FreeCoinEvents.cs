@@ -10,7 +10,7 @@ public class FreeCoinEvents : MonoBehaviour{
 	/// </summary>
 	public virtual void OnClick()//list of button events on the scene
 	{
-		String buttonClicked = gameObject.transform.gameObject.name;
+		String buttonClicked = gameObject.name;
 		switch(buttonClicked)
 		{
 		case "close-btn":

@@ -7,7 +7,7 @@ public class GCollect : MonoBehaviour
 	public virtual void Start()
 	{
 		// Runs a full collection every 10 seconds, starting 30 seconds after Start.
-		InvokeRepeating("Test", (float) 30, (float) 10);
+		InvokeRepeating("Test", 30f, 10f);
 	}
 
 	public virtual void Test()

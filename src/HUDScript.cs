@@ -232,8 +232,7 @@ public class HUDScript : MonoBehaviour
 	/// </summary>
 	public virtual void updateProgressBar()
 	{
-		float num = localXpCount / reqXp;
-		xpBar.fillAmount = num;
+		xpBar.fillAmount = localXpCount / reqXp;
 	}
 
 	public virtual void IncrementHUDLocalXp(int val)
@@ -313,7 +312,7 @@ public class HUDScript : MonoBehaviour
 		// from zero.
 		if (userLevel > 1)
 		{
-			requiredXp = (int)metaDataController.GetLevelMetaData(userLevel - 1).GetRequiredXp();
+			requiredXp = metaDataController.GetLevelMetaData(userLevel - 1).GetRequiredXp();
 			reqXPCount = currentLevelMetaData.GetRequiredXp();
 			reqXp = reqXPCount - requiredXp;
 			localXpCount = stats.GetXp() - requiredXp;

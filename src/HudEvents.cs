@@ -21,8 +21,7 @@ public class HudEvents : MonoBehaviour
         }
         // Actions are chosen by the tapped GameObject's name, so renaming a button in the scene
         // breaks it silently.
-        string text = name;
-        switch (text)
+        switch (name)
         {
             case "FreeCoins":
                 NotificationCenter.DefaultCenter().PostNotification(this, "HideArrows");
@@ -76,8 +75,7 @@ public class HudEvents : MonoBehaviour
 
     public virtual void RequestLeaderboardsSucceededEvent(List<AGSLeaderboard> list)
     {
-        int count = list.Count;
-        Debug.Log("Game Circle Loader----RequestLeaderboardsSucceededEvent---- List Size: " + count);
+        Debug.Log("Game Circle Loader----RequestLeaderboardsSucceededEvent---- List Size: " + list.Count);
     }
 
     /// <summary>

@@ -37,7 +37,6 @@ public class HudPanel : MonoBehaviour
 
 	public virtual void OpenSideDrawer()
 	{
-		float num = hudPanel.transform.localPosition.x;
 		// canMove blocks a new slide for the one-second tween length.
 		if (canMove)
 		{
@@ -78,7 +77,6 @@ public class HudPanel : MonoBehaviour
 
 	public virtual void MoveHudPanel()
 	{
-		float num = hudPanel.transform.localPosition.x;
 		if (canMove)
 		{
 			canMove = false;

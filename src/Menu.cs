@@ -178,8 +178,7 @@ public class Menu : MonoBehaviour
         if(FacebookHandler.IsSessionValid())
         {
             this.fbLoginBtn.active = false;
-            int specialCoinX = 0;
-            this.specialCoinBtn.transform.localPosition = this.specialCoinBtn.transform.localPosition = new Vector3(specialCoinX,this.specialCoinBtn.transform.localPosition.y,this.specialCoinBtn.transform.localPosition.z);
+            this.specialCoinBtn.transform.localPosition = new Vector3(0,this.specialCoinBtn.transform.localPosition.y,this.specialCoinBtn.transform.localPosition.z);
         }
     }
 

@@ -42,9 +42,7 @@ public class MetaDataController : MonoBehaviour
     /// </summary>
     public virtual void SetTransactions (UnityScript.Lang.Array transArray) 
     {
-        Transaction transItem;
-        foreach (System.Object _itemObj in transArray){
-            transItem = ((Transaction)_itemObj);
+        foreach (Transaction transItem in transArray){
             transactionHash[transItem.GetProductIdentifier()] = transItem;
         }
     }
@@ -96,9 +94,7 @@ public class MetaDataController : MonoBehaviour
     {
         Hashtable metaDataHash = new Hashtable();
         UnityScript.Lang.Array inApps = metaDataInstance.GetInApp();
-        InAppItem inAppItem;
-        foreach (System.Object _itemObj in inApps){
-            inAppItem = ((InAppItem)_itemObj);
+        foreach (InAppItem inAppItem in inApps){
             metaDataHash[inAppItem.GetProductIdentifier()] = inAppItem;
         }
         
@@ -152,24 +148,19 @@ public class MetaDataController : MonoBehaviour
     /// </summary>
     public virtual TableItem GetTableItem (string key) 
     {
-        Hashtable GameMetaDataHash = (Hashtable)(metaDataInstance.GetTableItems());
+        Hashtable GameMetaDataHash = metaDataInstance.GetTableItems();
         TableItem tableItem = null;
         if(GameMetaDataHash.Contains(key))
         {
             tableItem = (TableItem)(GameMetaDataHash[key]);
         }
-        foreach(DictionaryEntry key2 in GameMetaDataHash)
-        {
-            TableItem value = (TableItem)(key2.Value);
-        }
-
         return tableItem;
     }
 
     
     public virtual PrizeItem GetPrizeItem (string key) 
     {
-        Hashtable GameMetaDataHash = (Hashtable)(metaDataInstance.GetPrizeItems());
+        Hashtable GameMetaDataHash = metaDataInstance.GetPrizeItems();
         PrizeItem prizeItem = null;
         if(GameMetaDataHash.Contains(key))
         {
@@ -186,7 +177,7 @@ public class MetaDataController : MonoBehaviour
     
     public virtual SpecialCoinItem GetSpecialCoinItem (string key) 
     {
-        Hashtable GameMetaDataHash = (Hashtable)(metaDataInstance.GetSpecialCoinItems());
+        Hashtable GameMetaDataHash = metaDataInstance.GetSpecialCoinItems();
         SpecialCoinItem specialCoinItem = null;
         if(GameMetaDataHash.Contains(key))
         {
@@ -206,7 +197,7 @@ public class MetaDataController : MonoBehaviour
     /// </summary>
     public virtual Level GetLevelMetaData (int level) 
     {
-        Hashtable GameMetaDataHash = (Hashtable)(metaDataInstance.GetLevels());
+        Hashtable GameMetaDataHash = metaDataInstance.GetLevels();
         if(Constants.DEBUG){Debug.Log("hashtable of levels count: "+GameMetaDataHash.Count);}
         return (Level)(GameMetaDataHash[level]);
     }
@@ -214,7 +205,7 @@ public class MetaDataController : MonoBehaviour
     
     public virtual GameConfiguration GetConfig () 
     {
-        return (GameConfiguration)metaDataInstance.GetGameConfig();
+        return metaDataInstance.GetGameConfig();
     }
 
     

@@ -26,8 +26,7 @@ public class NetworkHandler : MonoBehaviour
     }
     public virtual void Start()
     {
-        var buildType = iPhoneSettings.systemVersion;
-        osVs = buildType.Trim();
+        osVs = iPhoneSettings.systemVersion.Trim();
         Debug.Log("osVs : " + osVs);
         deviceId = Utility.GetDeviceId();
         Debug.Log("Device Id : " + deviceId);
@@ -43,7 +42,7 @@ public class NetworkHandler : MonoBehaviour
             deviceId = exists;
         }
         Debug.Log("udid is: " + deviceId);
-        loadingSceneScript = (LoadingScene)((Component)this).gameObject.GetComponent("LoadingScene");
+        loadingSceneScript = (LoadingScene)gameObject.GetComponent("LoadingScene");
         updateLoadingScript = (UpdateLoading)GameObject.Find("Anchor").GetComponent("UpdateLoading");
     }
     public virtual void GetGameStateRequest()
@@ -131,9 +130,8 @@ public class NetworkHandler : MonoBehaviour
             }
         }
     }
-    public virtual void OnAppEngageRewardCallBack(System.Int32 coinsReward)
+    public virtual void OnAppEngageRewardCallBack(System.Int32 coins)
     {
-        var coins = coinsReward;
         var exitingCoins = PlayerPrefs.GetInt("UserCoins");
         PlayerPrefs.SetInt("UserCoins", exitingCoins + coins);
         GameStateController.GetGameStateController().IncrementCoins(coins);
@@ -217,11 +215,9 @@ public class NetworkHandler : MonoBehaviour
         System.String url = Constants.BASE_URL + "/state";
         json paramJson = json._object();
         paramJson._set("method", json._string("saveGameStats"));
-        var deviceId = PlayerPrefs.GetString("sdid");
-        paramJson._set("deviceId", json._string(this.deviceId));
+        paramJson._set("deviceId", json._string(deviceId));
         paramJson._set("newDeviceId", json._string(Utility.GetDeviceId()));
-        deviceId = PlayerPrefs.GetString("gid");
-        paramJson._set("gameId", json._string(deviceId));
+        paramJson._set("gameId", json._string(PlayerPrefs.GetString("gid")));
         paramJson._set("socialId", json._string(String.Empty));
         paramJson._set("skin", json._number(1));
         paramJson._set("gameType", Utility.GetGameType());
@@ -231,8 +227,7 @@ public class NetworkHandler : MonoBehaviour
         var gameCenterId = String.Empty;
         paramJson._set("gameCenterId", json._string(gameCenterId));
         paramJson._set("deviceType", json._string(SystemInfo.deviceModel));
-        var buildType = iPhoneSettings.systemVersion;
-        var os = buildType.Trim();
+        var os = iPhoneSettings.systemVersion.Trim();
         paramJson._set("osVersion", String.Empty);
         if (Application.platform == RuntimePlatform.IPhonePlayer)
         {
@@ -302,8 +297,7 @@ public class NetworkHandler : MonoBehaviour
         if (Constants.DEBUG)
             Debug.Log("Network- GetGameConfigRequest");
         System.String url = Constants.BASE_URL + "/state";
-        System.String postData = null;
-        postData = "{\"method\":\"getConfigs\",\"gameId\":\"\",\"gameType\":\"" + Utility.GetGameType() + "\",\"skin\":3}";
+        System.String postData = "{\"method\":\"getConfigs\",\"gameId\":\"\",\"gameType\":\"" + Utility.GetGameType() + "\",\"skin\":3}";
         StartCoroutine(FetchGetConfigRoutine(url, postData));
     }
     public virtual IEnumerator FetchGetConfigRoutine(System.String url, System.String param)

@@ -39,8 +39,7 @@ public class RateAppDialog : MonoBehaviour
 	/// </summary>
 	public virtual void HideRateAppDialog ()
     {
-        bool flag = true;
-        if (rateAppDialog.active == flag)
+        if (rateAppDialog.active)
         {
        		// The flags are restored before UpdateParticles is posted so the particles come back
        		// on.

@@ -44,7 +44,6 @@ public class ShakeMeter : MonoBehaviour
 	
 	public virtual void Shake()
     {
-        var thisContext1 = this;
         // Zero is treated as "not loaded yet", so the saved points are read again.
         if(shakeMultiplier==0)
         shakeMultiplier=gameStateController.GetUserStats().GetShakePoints();
@@ -59,11 +58,11 @@ public class ShakeMeter : MonoBehaviour
         if(shakeMultiplier>=0.35f)
         {
             Handheld.Vibrate();
-            thisContext1.ShakeTable();
-            thisContext1.ShakeCamera();
-            thisContext1.ShakeCoins();
-            thisContext1.ShakePrizes();
-            thisContext1.ShakeSpecialCoin();
+            ShakeTable();
+            ShakeCamera();
+            ShakeCoins();
+            ShakePrizes();
+            ShakeSpecialCoin();
             shakeParticle.active=false;
             shakeMultiplier=0;
             gameStateController.UpdateShakePoints(shakeMultiplier);
@@ -79,15 +78,14 @@ public class ShakeMeter : MonoBehaviour
     /// </summary>
     public virtual void GiantShake(Notification notification)
     {
-        var thisContext2 = this; 
         var temp=shakeMultiplier;
         shakeMultiplier=System.Convert.ToSingle(notification.data);
         Handheld.Vibrate();
-        thisContext2.ShakeTable();
-        thisContext2.ShakeCamera();
-        thisContext2.ShakeCoins();
-        thisContext2.ShakePrizes();
-        thisContext2.ShakeSpecialCoin();
+        ShakeTable();
+        ShakeCamera();
+        ShakeCoins();
+        ShakePrizes();
+        ShakeSpecialCoin();
         Handheld.Vibrate();
         shakeMultiplier=temp;
     }

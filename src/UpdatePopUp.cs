@@ -27,14 +27,12 @@ public class UpdatePopUp : MonoBehaviour
         yesBtn.active=true;
         noBtn.active=true;
 			
-        var temp=120;
         Vector3 buttonPosition=yesBtn.transform.localPosition;
-        buttonPosition.x=temp;
+        buttonPosition.x=120;
         yesBtn.transform.localPosition=buttonPosition;
 			
-        temp=-120;
         buttonPosition=noBtn.transform.localPosition;
-        buttonPosition.x=temp;
+        buttonPosition.x=-120;
         noBtn.transform.localPosition=buttonPosition;
     }
 	
@@ -48,9 +46,8 @@ public class UpdatePopUp : MonoBehaviour
         popup.active=true;
         yesBtn.active=true;
         noBtn.active=false;
-        var temp=0;
         Vector3 buttonPosition=yesBtn.transform.localPosition;
-        buttonPosition.x=temp;
+        buttonPosition.x=0;
         yesBtn.transform.localPosition=buttonPosition;
     }
 	
