@@ -90,14 +90,14 @@ public class ApsalarEvents : MonoBehaviour
 	{
 		// The payload is the coin amount, converted whether it arrives as a number or as a numeric
 		// string.
-		int parts = Convert.ToInt32(notification.data);
+		int coins = Convert.ToInt32(notification.data);
 		if (Constants.DEBUG)
 		{
 			Debug.Log("InApp IN APSALAR EVENTS.");
 		}
 		Apsalar.SendEvent("InApp Purcahsed", new object[]
 		{
-			"Number of Coins", parts
+			"Number of Coins", coins
 		});
 	}
 

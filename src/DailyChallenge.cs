@@ -197,9 +197,9 @@ public class DailyChallenge
     /// <summary>
     /// Same rule as GetRewardImagePath: only 2 picks the second amount.
     /// </summary>
-    public virtual int GetRewardAmount (int challengeNumber) 
+    public virtual int GetRewardAmount (int rewardNumber) 
     {
-        if(challengeNumber == 2)
+        if(rewardNumber == 2)
         {
             return this.rewardAmount2;
         }

@@ -151,7 +151,7 @@ public class DailyChallengeController : MonoBehaviour
 	public virtual void RewardUserAgainstCurrentDailyChallenge()
 	{
 		int rewardType = dailyChallenge.GetRewardType();
-		int rewardissueType = dailyChallenge.GetRewardItem();
+		int rewardItemType = dailyChallenge.GetRewardItem();
 		int rewardAmount = dailyChallenge.GetRewardAmount(1);
 		// A non-positive amount aborts before anything is granted or the challenge is marked
 		// claimed.
@@ -160,22 +160,22 @@ public class DailyChallengeController : MonoBehaviour
 			Debug.Log("Daily Challenge: "+dailyChallenge.GetChallengeDate()+" reward amount: "+rewardAmount+" return!" );
 			return;
 		}		
-		string rewardFrmt=RewardUser(rewardType, rewardissueType, rewardAmount); 
+		string rewardFrmt=RewardUser(rewardType, rewardItemType, rewardAmount); 
 		
 		string rewardPopupMsg=null;
 		// Message format is count:type:item:amount, with a second type:item:amount group appended
 		// for two rewards. For prizes the item field becomes "item,name", e.g. "1:3:105,Hat:1".
 		if(rewardType == Constants.CHALLENGE_REWARD_TYPE_PRIZE && rewardFrmt!=string.Empty)
-			rewardPopupMsg = dailyChallenge.GetNoOfRewards()+":"+rewardType+":"+rewardissueType+","+rewardFrmt+":"+rewardAmount;
+			rewardPopupMsg = dailyChallenge.GetNoOfRewards()+":"+rewardType+":"+rewardItemType+","+rewardFrmt+":"+rewardAmount;
 		else
-			rewardPopupMsg = dailyChallenge.GetNoOfRewards()+":"+rewardType+":"+rewardissueType+":"+rewardAmount;
+			rewardPopupMsg = dailyChallenge.GetNoOfRewards()+":"+rewardType+":"+rewardItemType+":"+rewardAmount;
 		
 		if(rewardType != Constants.CHALLENGE_REWARD_TYPE_PRIZE 
 		   && rewardType != Constants.CHALLENGE_REWARD_TYPE_KIIP_MOMENT 
 		   && dailyChallenge.GetNoOfRewards() >= 2)
 		{
 			rewardType = dailyChallenge.GetRewardType2();
-			rewardissueType = dailyChallenge.GetRewardItem2();
+			rewardItemType = dailyChallenge.GetRewardItem2();
 			rewardAmount = dailyChallenge.GetRewardAmount(2);
 			// Returning here leaves the first reward granted with no reward window shown, so the
 			// challenge is marked claimed to keep it from being granted again.
@@ -185,8 +185,8 @@ public class DailyChallengeController : MonoBehaviour
 				dailyChallenge.SetChallengeCompleted(2);
 				return;
 			}
-			rewardPopupMsg += ":"+rewardType+":"+rewardissueType+":"+rewardAmount;
-			RewardUser(rewardType, rewardissueType, rewardAmount); 
+			rewardPopupMsg += ":"+rewardType+":"+rewardItemType+":"+rewardAmount;
+			RewardUser(rewardType, rewardItemType, rewardAmount); 
 		}
 		
 		// Checks the last reward type granted; a Kiip moment shows no reward window and is marked

@@ -241,15 +241,15 @@ public class DailyChallengeUI : MonoBehaviour
 		this.rewardString = notification.data as string;
 		string[] rewardInfo = this.rewardString.Split(':');
 		
-		int rewardItemType=( int )( double.Parse(rewardInfo[ 1]));
+		int rewardType=( int )( double.Parse(rewardInfo[ 1]));
 		
-		if(rewardItemType != Constants.CHALLENGE_REWARD_TYPE_PRIZE)
+		if(rewardType != Constants.CHALLENGE_REWARD_TYPE_PRIZE)
 		{
 			
 			if(double.Parse(rewardInfo[ 0]) == 1)
 			{
-				FBPostType = rewardItemType+string.Empty;
-				if(rewardItemType ==  Constants.CHALLENGE_REWARD_TYPE_XP)
+				FBPostType = rewardType+string.Empty;
+				if(rewardType ==  Constants.CHALLENGE_REWARD_TYPE_XP)
 				{
 					xpImage.transform.localPosition = new Vector3(0, -60, -1);
 					xpImage.active = true;
@@ -269,18 +269,18 @@ public class DailyChallengeUI : MonoBehaviour
 				double loopCnt=double.Parse(rewardInfo[0]);
 				for(  index=0;index<loopCnt; index++)
 				{
-					FBPostType = rewardItemType+string.Empty;
+					FBPostType = rewardType+string.Empty;
 					// The second group's type sits at field 4 and amount at field 6, e.g.
 					// "2:1:0:50:2:0:100" shows 50 then 100.
-					rewardItemType = (int)(double.Parse(rewardInfo[3 * index + 1]));
+					rewardType = (int)(double.Parse(rewardInfo[3 * index + 1]));
 					if(index >=1)
 					{
 						ampersandLbl.active = true;
 						// For two rewards FBPostType becomes "firstType:secondType", which
 						// CloseDailyReward matches against its coin and XP combinations.
-						FBPostType+=":"+rewardItemType;
+						FBPostType+=":"+rewardType;
 					}
-					if(rewardItemType ==  Constants.CHALLENGE_REWARD_TYPE_XP)
+					if(rewardType ==  Constants.CHALLENGE_REWARD_TYPE_XP)
 					{
 						xpImage.active = true;
 						if(0 == index)
@@ -303,7 +303,7 @@ public class DailyChallengeUI : MonoBehaviour
 		}
 		else
 		{
-			FBPostType = rewardItemType+string.Empty;
+			FBPostType = rewardType+string.Empty;
 			// The prize item field is "itemType,name".
 			string[] prizeRewardInfo = rewardInfo[2].Split(',');
 			rewardMsg[ 0].active = true;

@@ -411,7 +411,7 @@ public class HUDScript : MonoBehaviour
 		if (dailyChallengeController.IsChallengeAvailable())
 		{
 			Hashtable taskRecord = dailyChallengeController.GetDailyChallenge().GetTaskRecord();
-			bool flag = 3 == taskRecord.Count;
+			bool hasAllTasks = 3 == taskRecord.Count;
 			DictionaryEntry dictionaryEntry = default(DictionaryEntry);
 			IEnumerator enumerator = taskRecord.GetEnumerator();
 			while (enumerator.MoveNext())
@@ -419,7 +419,7 @@ public class HUDScript : MonoBehaviour
 				dictionaryEntry = (DictionaryEntry)enumerator.Current;
 				if (dictionaryEntry.Value == null)
 				{
-					flag = false;
+					hasAllTasks = false;
 					break;
 				}
 			}
@@ -430,7 +430,7 @@ public class HUDScript : MonoBehaviour
 			}
 			else
 			{
-				if (flag)
+				if (hasAllTasks)
 				{
 					NotificationCenter.DefaultCenter().PostNotification(this, "ShowDailyChallengeWindow");
 				}

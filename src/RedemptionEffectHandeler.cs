@@ -15,8 +15,8 @@ public class RedemptionEffectHandeler : MonoBehaviour
 	public virtual void PlayCoinAddAnimation(Notification notification)
 	{
 		// Notification data must be a boxed int.
-		int num = Convert.ToInt32(notification.data);
-		coinAdd.text = "+" + num;
+		int coins = Convert.ToInt32(notification.data);
+		coinAdd.text = "+" + coins;
 		iTween.ScaleTo(labelGameObject, iTween.Hash(new object[]
 		{
 			"x",
