@@ -219,9 +219,9 @@ public class DailyChallengeController : MonoBehaviour
       if(rewardType ==  Constants.CHALLENGE_REWARD_TYPE_XP)
           gameStateController.IncrementXp(rewardAmount);
         string rewardFrmt;
-        // Only prize item types 101 to 110 are granted; the UI indexes prizeRewardImages with item
-        // type minus 101, which maps this range to its ten slots.
-        if(rewardType ==  Constants.CHALLENGE_REWARD_TYPE_PRIZE && rewardItemType >= 101 && rewardItemType <= 110)
+        // Only prize item types PRIZE_TYPE_1 to PRIZE_TYPE_10 are granted; the UI indexes
+        // prizeRewardImages with item type minus PRIZE_TYPE_1, which maps this range to its ten slots.
+        if(rewardType ==  Constants.CHALLENGE_REWARD_TYPE_PRIZE && rewardItemType >= Constants.PRIZE_TYPE_1 && rewardItemType <= Constants.PRIZE_TYPE_10)
         {
 		        int itemkey = gameStateController.GetPrizeItemKeyWithMinimumCount(rewardItemType);
 		        string itemUniqueId=rewardItemType+","+itemkey;

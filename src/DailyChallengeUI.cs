@@ -309,7 +309,7 @@ public class DailyChallengeUI : MonoBehaviour
 			rewardMsg[ 0].active = true;
 			rewardMsg[ 0].text = prizeRewardInfo[1];
 			prizeBg.active = true;
-			prizeRewardImages[ (int)(double.Parse(prizeRewardInfo[0])) - 101].active = true;
+			prizeRewardImages[ (int)(double.Parse(prizeRewardInfo[0])) - Constants.PRIZE_TYPE_1].active = true;
 		}
 		
 		dailyRewardWindow.active = true;        
