@@ -3,8 +3,8 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// The board: dropping coins (G2), scoring (G3), coin regeneration (G4), the empty bank (G5),
-// shaking (G6), side walls (G15) and the effects (G20).
+// The board: dropping coins, scoring, coin regeneration, the empty bank, shaking, side walls
+// and the effects.
 public class BoardTests
 {
 	static int Stars()

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// The loading scene (L1, L2) against the server stand-in.
+// The loading scene and the update offer against the server stand-in.
 public class LoadingTests
 {
 	[Fact]

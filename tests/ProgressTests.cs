@@ -3,8 +3,8 @@ using System.Text.Json.Nodes;
 using UnityEngine;
 using Xunit;
 
-// The player's progress: the daily challenge (G13), levels (G14), the rate-app dialog (G16),
-// analytics (G18) and the leaderboard (G19).
+// The player's progress: the daily challenge, levels, the rate-app dialog, analytics and the
+// leaderboard.
 public class ProgressTests
 {
 	// The server's data with today's challenge paying one reward of this type and item.

@@ -1,8 +1,8 @@
 using UnityEngine;
 using Xunit;
 
-// What the server and the native plugins call back (G21), the game-center ids (G22) and the game
-// type handed to the offer wall (G23).
+// What the server and the native plugins call back, the game-center ids and the game type handed
+// to the offer wall.
 public class ServiceTests
 {
 	[Fact]

@@ -2,8 +2,8 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// The HUD and its windows: the stored game on the HUD (G1), buttons and windows (G7), the coin
-// shop (G8), free coins (G9), settings (G10), music and sounds (G11) and dialogs (G12).
+// The HUD and its windows: the stored game on the HUD, buttons and windows, the coin shop, free
+// coins, settings, music and sounds, and dialogs.
 public class WindowTests
 {
 	[Fact]
