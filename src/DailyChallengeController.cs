@@ -218,7 +218,6 @@ public class DailyChallengeController : MonoBehaviour
 
       if(rewardType ==  Constants.CHALLENGE_REWARD_TYPE_XP)
           gameStateController.IncrementXp(rewardAmount);
-        string rewardFrmt;
         // Only prize item types PRIZE_TYPE_1 to PRIZE_TYPE_10 are granted; the UI indexes
         // prizeRewardImages with item type minus PRIZE_TYPE_1, which maps this range to its ten slots.
         if(rewardType ==  Constants.CHALLENGE_REWARD_TYPE_PRIZE && rewardItemType >= Constants.PRIZE_TYPE_1 && rewardItemType <= Constants.PRIZE_TYPE_10)
@@ -232,14 +231,12 @@ public class DailyChallengeController : MonoBehaviour
 		        if(prizeItem != null)
 		        {
 		          gameStateController.AddPrize(prizeItem);
-		          rewardFrmt=prizeItem.GetName();
-		          return rewardFrmt;
+		          return prizeItem.GetName();
 		        }  
         }
         if(rewardType ==  Constants.CHALLENGE_REWARD_TYPE_KIIP_MOMENT)
           Kiip.saveMoment("Daily Challenge Moment");
-      rewardFrmt=string.Empty;
-      return rewardFrmt;    
+      return string.Empty;
 	}
 	
 	public virtual int TotalTaskCompletedInCurrentDailyChallenge()

@@ -10,7 +10,7 @@ public class EventScheduler : MonoBehaviour
 {
 	public virtual void Start ()
     {
-        networkHandlerScript=(NetworkHandler)GameObject.Find("NetworkHandler").GetComponent<NetworkHandler>();
+        networkHandlerScript=GameObject.Find("NetworkHandler").GetComponent<NetworkHandler>();
 		timerController=TimerController.GetTimerController();
 		
 		NotificationCenter.DefaultCenter().AddObserver(this, "ScheduleSaveGameStateLocally");
