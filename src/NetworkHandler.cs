@@ -66,15 +66,15 @@ public class NetworkHandler : MonoBehaviour
             if (PlayerPrefs.GetString("GameSHA-1Hash").Equals(sha1Hash))
             {
                 JSONNode rootData = JSON.Parse(jsonParam);
-                JSONNode playerstatse = rootData["player"].AsObject;
+                JSONNode playerState = rootData["player"].AsObject;
                 JSONNode post = null;
-                if (String.Empty.Equals(playerstatse.ToString()) || "{}".Equals(playerstatse.ToString()))
+                if (String.Empty.Equals(playerState.ToString()) || "{}".Equals(playerState.ToString()))
                 {
                     post = rootData["player"].AsObject;
                 }
                 else
                 {
-                    post = playerstatse["player"].AsObject;
+                    post = playerState["player"].AsObject;
                 }
                 deviceId = post["deviceId"].Value;
                 Debug.Log("Parser Device ID " + deviceId);
@@ -116,10 +116,10 @@ public class NetworkHandler : MonoBehaviour
             {
                 if (Constants.DEBUG)
                     Debug.Log("GET-responseData:" + responseData);
-                JSONNode dataString = parsedObj["data"].AsObject;
-                if (dataString.Value != "undefined")
+                JSONNode dataJson = parsedObj["data"].AsObject;
+                if (dataJson.Value != "undefined")
                 {
-                    var dateString = dataString["serverTime"].Value;
+                    var dateString = dataJson["serverTime"].Value;
                     if (dateString != "undefined")
                     {
                         PlayerPrefs.SetString(Constants.SERVER_TIME, dateString);
@@ -132,8 +132,8 @@ public class NetworkHandler : MonoBehaviour
     }
     public virtual void OnAppEngageRewardCallBack(System.Int32 coins)
     {
-        var exitingCoins = PlayerPrefs.GetInt("UserCoins");
-        PlayerPrefs.SetInt("UserCoins", exitingCoins + coins);
+        var existingCoins = PlayerPrefs.GetInt("UserCoins");
+        PlayerPrefs.SetInt("UserCoins", existingCoins + coins);
         GameStateController.GetGameStateController().IncrementCoins(coins);
         NotificationCenter.DefaultCenter().PostNotification(this, "ClosePopups");
         System.String msg = StringConstants.CONGRATULATIONS + coins + StringConstants.COINS_ADDITION + ";1";
@@ -238,10 +238,10 @@ public class NetworkHandler : MonoBehaviour
         var txt = jsonBodyString.Replace("\"", "\\\"");
         jsonBp._set("gameState", json._string(txt));
         var time = Utility.GetTime().ToString();
-        var hasher = jsonBodyString + time;
-        var lhashk = Utility.SHA1_Sum(hasher);
+        var hashInput = jsonBodyString + time;
+        var requestHash = Utility.SHA1_Sum(hashInput);
         paramJson._set("requestTime", time);
-        paramJson._set("requestHash", lhashk);
+        paramJson._set("requestHash", requestHash);
         paramJson._set("bodyParams", jsonBp);
         System.String posts = paramJson.stringify();
         StartCoroutine(FetchPostRoutine(url, posts));
@@ -272,10 +272,10 @@ public class NetworkHandler : MonoBehaviour
             {
                 PlayerPrefs.SetString("dId", Utility.GetDeviceId());
                 PlayerPrefs.Save();
-                JSONNode dataString = parsedObj["data"].AsObject;
-                if (!String.Empty.Equals(dataString.ToString()) && !"{}".Equals(dataString.ToString()))
+                JSONNode dataJson = parsedObj["data"].AsObject;
+                if (!String.Empty.Equals(dataJson.ToString()) && !"{}".Equals(dataJson.ToString()))
                 {
-                    var dateString = dataString["serverTime"].Value;
+                    var dateString = dataJson["serverTime"].Value;
                     if (!String.Empty.Equals(dateString) && !"{}".Equals(dateString))
                     {
                         PlayerPrefs.SetString(Constants.SAVE_STATE_TIME, dateString);

@@ -11,14 +11,14 @@ public class ShakeUI : MonoBehaviour
     public AudioClip[] audioClips;
     public float shakePoints;
     /// <summary>
-    /// setVisible indexes this array up to 3, so it needs at least four entries.
+    /// visibleSprite indexes this array up to 3, so it needs at least four entries.
     /// </summary>
     public UIFilledSprite[] shakeSprite=new UIFilledSprite[4];
     UserStats userStats;
     public GameObject shakeParticle;
     public GameObject WallParticles;
     public GameObject challengeParticle;
-    int setVisible;
+    int visibleSprite;
 	
     public virtual void Start ()
     {
@@ -28,36 +28,36 @@ public class ShakeUI : MonoBehaviour
 
     public virtual void UpdateShakeBar (float shakePoints)
     {
-        float shake = this.shakePoints;
+        float previousShakePoints = this.shakePoints;
         this.shakePoints = shakePoints;	
         // The sound setting defaults to on when unset. The clip plays only when the level rises
         // across 0.35, not on every update.
         if(PlayerPrefs.GetInt(Constants.SOUND, 1)==1)
         {
-            if(shake<0.35f && this.shakePoints >=0.35f)
+            if(previousShakePoints<0.35f && this.shakePoints >=0.35f)
             audio.Play();
         }
 		
         // Mapping, in the sound clips' tiers: below 0.35 uses sprite 0, below 0.65 uses 1, below 1
         // uses 2, and a full meter uses 3. For example, 0.5 selects sprite 1.
         if(shakePoints<0.35f)
-        setVisible=0;
+        visibleSprite=0;
         else if(shakePoints<0.65f)
-        setVisible=1;
+        visibleSprite=1;
         else if(shakePoints<1.0f)
-        setVisible=2;
+        visibleSprite=2;
         else
-        setVisible=3;
+        visibleSprite=3;
 		
         // All sprites are pushed behind first, so only the chosen one is drawn in front.
         for(int i = 0; i < shakeSprite.Length; i++)
         shakeSprite[i].depth=-2;
 		
-        if((setVisible>0) && GameStateController.isGameRunning)
+        if((visibleSprite>0) && GameStateController.isGameRunning)
         shakeParticle.active=true;
 		
-        shakeSprite[setVisible].depth=2;
-        shakeSprite[setVisible].fillAmount=shakePoints;
+        shakeSprite[visibleSprite].depth=2;
+        shakeSprite[visibleSprite].fillAmount=shakePoints;
         UpdateParticles();
         UpdateSoundClips();
     }
